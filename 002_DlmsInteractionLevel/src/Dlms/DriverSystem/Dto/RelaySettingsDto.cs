@@ -1,0 +1,18 @@
+namespace Dlms.DriverSystem.Dto;
+
+using Dlms.InteractionLevel.DlmsObjectModels.Enums;
+
+/// <summary>
+/// The relay control modes a driver offers to the UI.
+/// </summary>
+public class RelaySettingsDto
+{
+    public DisconnectControl.ControlMode[] AvailableModes { get; set; }
+
+    public RelaySettingsDto() { }
+
+    public RelaySettingsDto(DisconnectControl.ControlMode[] modes)
+    {
+        AvailableModes = modes;
+    }
+}

@@ -1,0 +1,27 @@
+using Dlms.InteractionLevel.DlmsObjectModels.Converters.EventProfiles.ProfileItemConverters;
+using Dlms.Client.Apdu;
+using Dlms.Client.Types;
+using Dlms.InteractionLevel.DlmsObjectModels.Objects;
+using Dlms.InteractionLevel.DlmsObjectModels.Other;
+using Dlms.InteractionLevel.DlmsObjectModels.Types;
+using Dlms.Client.DlmsObjectModels;
+
+namespace Dlms.InteractionLevel.DlmsObjectModels.Converters.EventProfiles.ProfilesConverters
+{
+    /// <summary>
+    /// Binds the shared row loop to amperage event rows.
+    /// </summary>
+    public class AmperageProfileConverter : BaseEventProfileConverter
+    {
+        public override List<BaseEventProfileItem> Parse(
+            List<DlmsCaptureObjectStructure> dlmsCaptureObjects,
+            ApduStructure values,
+            DlmsManager manager,
+            SpodesObject eventProfile)
+        {
+            // This instance only acts as a factory for per-row items.
+            AmperageProfileItem parser = new AmperageProfileItem(eventProfile);
+            return base.Parse(parser, dlmsCaptureObjects, values, manager, eventProfile);
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using Dlms.Client.Apdu;
+using System;
+using System.Text.RegularExpressions;
+
+namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
+{
+    /// <summary>
+    /// Renders an integer value as spaced hex bytes, e.g. 0x1A2B becomes "00 00 1A 2B ".
+    /// </summary>
+    public class NumToHexStringConverter : CustomDlmsTypeConverter<string>
+    {
+        public string Convert(ApduObject data, DlmsManager manager)
+        {
+            switch (data.DataType)
+            {
+                case DlmsDataType.Int64:
+                case DlmsDataType.Int32:
+                case DlmsDataType.UInt32:
+                case DlmsDataType.LongUnsigned:
+                case DlmsDataType.Int16:
+                case DlmsDataType.UInt64:
+                case DlmsDataType.Int8:
+                case DlmsDataType.Unsigned:
+                    {
+                        // The unboxing cast succeeds only when the boxed value really is a uint;
+                        // other listed types throw here.
+                        uint value = (uint)data.Value;
+                        return IntToHex((int)value, false);
+                    }
+                default:
+                    return null;
+            }
+        }
+
+        private string IntToHex
+                ( int value
+                , bool needHexChar
+                )
+        {
+            // Always eight hex digits, so the output has four byte groups.
+            string output = value.ToString("X8");
+
+            // Each pair gets a trailing space, including the last one.
+            output = Regex.Replace(output, ".{2}", "$0 ");
+
+            if (needHexChar)
+            {
+                output += "h";
+            }
+            return output;
+
+        }
+    }
+}

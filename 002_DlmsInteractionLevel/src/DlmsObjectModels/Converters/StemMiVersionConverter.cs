@@ -1,0 +1,23 @@
+using Dlms.Client.Apdu;
+using System;
+
+namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
+{
+    /// <summary>
+    /// Extracts the MiVersion part of a software version octet string.
+    /// </summary>
+    public class StemMiVersionConverter : CustomDlmsTypeConverter<Version>
+    {
+        public Version Convert(ApduObject data, DlmsManager manager)
+        {
+            if (data.DataType != DlmsDataType.OctetString)
+            {
+                return null;
+            }
+
+            var stemSoftwareVersions = new StemSoftwareVersion((byte[])data.Value);
+
+            return stemSoftwareVersions.MiVersion;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Dlms.InteractionLevel.DlmsObjectModels.Enums.Security;
+
+/// <summary>
+/// Byte-backed, numbered 0 to 3 in the order listed.
+/// </summary>
+public enum GlobalKeyType : byte
+{
+    UnicastEncryption,
+    BroadcastEncryption,
+    Authentication,
+    Kek
+}

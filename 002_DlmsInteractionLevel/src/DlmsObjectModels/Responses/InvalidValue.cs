@@ -1,0 +1,8 @@
+namespace Dlms.InteractionLevel.DlmsObjectModels.Responses;
+
+/// <summary>
+/// Error result for an invalid value.
+/// </summary>
+public class InvalidValue : ResponseError
+{
+}

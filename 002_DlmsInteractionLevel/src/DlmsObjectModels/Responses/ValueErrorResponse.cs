@@ -1,0 +1,8 @@
+namespace Dlms.InteractionLevel.DlmsObjectModels.Responses;
+
+/// <summary>
+/// Error result for a value error.
+/// </summary>
+public class ValueErrorResponse : ResponseError
+{
+}

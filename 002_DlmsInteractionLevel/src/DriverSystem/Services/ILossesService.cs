@@ -1,0 +1,11 @@
+using Dlms.InteractionLevel.DriverSystem.Services.Models.Losses;
+
+namespace Dlms.InteractionLevel.DriverSystem.Services;
+
+/// <summary>
+/// Read only.
+/// </summary>
+public interface ILossesService
+{
+    Task<LossesModel> Read(DlmsManager dlmsManager);
+}

@@ -1,0 +1,11 @@
+using Dlms.InteractionLevel.DlmsObjectModels;
+
+namespace Dlms.InteractionLevel.DriverSystem.Services.Models.Indication;
+
+public class OtherLCDSettingsModel : BaseServiceResponse
+{
+    /// <summary>
+    /// Mode starts as an empty MeterValue whose Value keeps its default until it is read or set.
+    /// </summary>
+    public MeterValue<LcdSettings> Mode { get; set; } = new MeterValue<LcdSettings>();
+}

@@ -1,0 +1,10 @@
+using CommunityToolkit.Mvvm.Messaging.Messages;
+
+namespace PrinoFen.Helpers;
+
+/// <summary>
+/// Carries no data; the type itself is the message.
+/// </summary>
+public record HideInterfaceWaitOverlay()
+{
+}

@@ -1,0 +1,16 @@
+using PrinoFen.ViewModels.Base;
+
+namespace PrinoFen.ViewModels.Configuration.UserData;
+
+/// <summary>
+/// Groups the two user-data editors into one page; each child keeps its own service and state.
+/// </summary>
+public class UserDataViewModel : PageModelBase
+{
+    public MeteringPointDataViewModel MeteringPointData { get; } = new();
+    
+    public TransformationСoefficientsConfigurationViewModel TransformationСoefficientsConfiguration { get; } = new();
+    public UserDataViewModel()
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using Avalonia.Controls;
+using Avalonia.Markup.Xaml;
+using Avalonia;
+using System.Windows;
+using CommunityToolkit.Mvvm.Messaging;
+using PrinoFen.ViewModels.Configuration.ImpulseSettings;
+
+namespace PrinoFen.Views.Configuration.ImpulseSettings;
+
+public class ImpulseSettingsView : UserControl
+{
+    public ImpulseSettingsView()
+    {
+        InitializeComponent();
+    }
+
+
+    /// <summary>
+    /// Loads the markup, whose nested ImpulseView gets the view model's Impulse as DataContext.
+    /// </summary>
+    private void InitializeComponent(){
+        AvaloniaXamlLoader.Load(this);
+    }
+}

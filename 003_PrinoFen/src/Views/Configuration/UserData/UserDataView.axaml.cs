@@ -1,0 +1,14 @@
+using Avalonia.Controls;
+
+namespace PrinoFen.Views.Configuration.UserData
+{
+    public partial class UserDataView : UserControl
+    {
+        public UserDataView()
+        {
+            // Loads the XAML, whose runtime bindings expect
+            // TransformationСoefficientsConfiguration and MeteringPointData on the DataContext.
+            InitializeComponent();
+        }
+    }
+}

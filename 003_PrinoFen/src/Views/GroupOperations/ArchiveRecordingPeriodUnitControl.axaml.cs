@@ -1,0 +1,13 @@
+using Avalonia.Controls;
+
+namespace PrinoFen.Views.GroupOperations;
+
+public partial class ArchiveRecordingPeriodUnitControl : UserControl
+{
+    public ArchiveRecordingPeriodUnitControl()
+    {
+        // Loads the markup, whose bindings expect an ArchiveRecordingPeriodUnitViewModel as
+        // DataContext.
+        this.InitializeComponent();
+    }
+}

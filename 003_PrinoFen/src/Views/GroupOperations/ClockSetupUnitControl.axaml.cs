@@ -1,0 +1,12 @@
+using Avalonia.Controls;
+
+namespace PrinoFen.Views.GroupOperations;
+
+public partial class ClockSetupUnitControl : UserControl
+{
+    public ClockSetupUnitControl()
+    {
+        // Loads the markup, whose bindings expect a ClockSetupUnitViewModel as DataContext.
+        this.InitializeComponent();
+    }
+}

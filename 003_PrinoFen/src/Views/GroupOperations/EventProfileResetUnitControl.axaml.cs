@@ -1,0 +1,13 @@
+using Avalonia.Controls;
+
+namespace PrinoFen.Views.GroupOperations;
+
+public partial class EventProfileResetUnitControl : UserControl
+{
+    public EventProfileResetUnitControl()
+    {
+        // Builds the row from its AXAML; compiled bindings need an EventProfileResetUnitViewModel
+        // DataContext.
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,21 @@
+namespace PrinoFen.Views.PassportInformation;
+
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using Avalonia.Markup.Xaml;
+using PrinoFen.Assets;
+using PrinoFen.Interfaces;
+using PrinoFen.Models.Devices;
+using PrinoFen.ViewModels.PassportInformation;
+
+public partial class PassportInformationView : UserControl
+{
+   /// <summary>
+   /// Compiled bindings assume a PassportInformationViewModel DataContext, with
+   /// PassportInformationItem grid rows.
+   /// </summary>
+   public PassportInformationView()
+   {
+      InitializeComponent();
+   }
+}

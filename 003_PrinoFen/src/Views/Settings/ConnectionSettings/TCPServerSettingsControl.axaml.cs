@@ -1,0 +1,12 @@
+using Avalonia.Controls;
+
+namespace PrinoFen.Views.Settings.ConnectionSettings;
+
+public partial class TCPServerSettingsControl : UserControl
+{
+    public TCPServerSettingsControl()
+    {
+        // Loads the XAML; its Port field expects a TCPServerSettingsViewModel DataContext.
+        InitializeComponent();
+    }
+}

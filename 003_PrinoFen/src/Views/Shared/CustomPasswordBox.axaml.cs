@@ -1,0 +1,26 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Markup.Xaml;
+using Avalonia.Media;
+using Avalonia.Media.Imaging;
+using Avalonia.Metadata;
+
+namespace PrinoFen.Views.Shared
+{
+    /// <summary>
+    /// Has no properties of its own; markup binds Password, ShowPassword, BorderBrush from
+    /// DataContext.
+    /// </summary>
+    public class CustomPasswordBox : UserControl
+    {
+        public CustomPasswordBox()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            AvaloniaXamlLoader.Load(this);
+        }
+    }
+}

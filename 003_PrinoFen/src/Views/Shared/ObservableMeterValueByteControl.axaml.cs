@@ -1,0 +1,13 @@
+using Avalonia.Controls;
+using PrinoFen.ViewModels.MainWindow;
+
+namespace PrinoFen.Views.Shared;
+
+public partial class ObservableMeterValueByteControl : UserControl
+{
+    public ObservableMeterValueByteControl()
+    {
+        // Loads the XAML; compiled bindings expect an ObservableMeterValueByte as DataContext.
+        InitializeComponent();
+    }
+}
