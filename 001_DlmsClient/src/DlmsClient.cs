@@ -1,5 +1,4 @@
 using Dlms.Client.Apdu;
-using Dlms.Client.Apdu.Attributes;
 using Dlms.Client.Common.Enums;
 using Dlms.Client.DataLinkLayer;
 using Dlms.Client.DlmsCommands;
@@ -9,7 +8,6 @@ using Dlms.Client.DlmsCommands.DataNotification;
 using Dlms.Client.DlmsCommands.Disc;
 using Dlms.Client.DlmsCommands.Get;
 using Dlms.Client.DlmsCommands.Snrm;
-using Dlms.Client.Exceptions;
 using Dlms.Client.Extensions;
 using Dlms.Client.LinkInterface;
 using Microsoft.Extensions.Logging;
@@ -421,7 +419,7 @@ namespace Dlms.Client
 
             if (aarqResponse is AareResponse aareResponse)
             {
-                if (aareResponse.AssociationResult.Result != AssociationResult.Accepted)
+                if (aareResponse.AssociationResult.Result != AareResult.Accepted)
                 {
                     return false;
                 }
@@ -520,7 +518,7 @@ namespace Dlms.Client
                 {
 
                     // Any block error ends the transfer and discards blocks already gathered.
-                    if (next.Error != DlmsErrorStatus.Success)
+                    if (next.Error != ErrorCode.Ok)
                     {
                         return next;
                     }
@@ -529,7 +527,7 @@ namespace Dlms.Client
 
                     if (next.IsLastBlock)
                     {
-                        return new GetResponseNormal(CommandSubType.NextDataBlock, next.InvokeId, DlmsErrorStatus.Success, prevRequests.SelectMany(d => d.Data).ToList());
+                        return new GetResponseNormal(CommandSubType.NextDataBlock, next.InvokeId, ErrorCode.Ok, prevRequests.SelectMany(d => d.Data).ToList());
                     }
 
                     command = Session.IsCiphering ? new GloGetRequest(new GetRequestNextCommand(new GetRequestNext(Session, next.BlockNumber)), Session) :

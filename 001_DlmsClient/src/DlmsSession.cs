@@ -153,7 +153,7 @@ public class DlmsSession
 
     internal bool UpdateSettings(AareResponse aareResponse)
     {
-        if (aareResponse.AssociationResult.Result != Apdu.AssociationResult.Accepted)
+        if (aareResponse.AssociationResult.Result != AareResult.Accepted)
         {
             IsConnected = false;
             return false;
@@ -192,7 +192,7 @@ public class DlmsSession
 
     public bool CheckAuthentication(DlmsCommands.Action.ActionResponse response)
     {
-        if (response.Error != Error.Ok)
+        if (response.Error != ErrorCode.Ok)
         {
             IsAuthenticated = false;
             return false;

@@ -140,7 +140,7 @@ public class MeterManager
     private void UpdateSerial(List<InformationListItem>? data)
     {
         // Becomes empty when there is no passport data or no serial-number field in it.
-        Serial = data?.FirstOrDefault(passportField => passportField.SpodesObj == SpodesObject.Server_Serial_Number)?.Value ?? string.Empty;
+        Serial = data?.FirstOrDefault(passportField => passportField.SpodesObj == SpodesObject.MeterSerial)?.Value ?? string.Empty;
 
         StrongReferenceMessenger.Default.Send(new SerialChanged());
     }
@@ -183,28 +183,28 @@ public class MeterManager
         foreach (var obj in objects)
         {
             // Without security only server time is read from the meter.
-            if (Manager?.Client.Session.SecurityMechanism == SecurityMechanism.None && obj != SpodesObject.Server_Time)
+            if (Manager?.Client.Session.SecurityMechanism == SecurityMechanism.None && obj != SpodesObject.Clock)
             {
                 information.Add(new InformationListItem(
                     obj,
                     obj.GetDescription(),
                     "N/A"));
             }
-            else if (obj == SpodesObject.Coefficient_I_fix)
+            else if (obj == SpodesObject.TransformationCoefficentAmperage)
             {
                 information.Add(new InformationListItem(
                     obj,
                     obj.GetDescription(),
                     transformationCoefficients?.AmperageTransformationCoefficient?.ToString(2) ?? "-"));
             }
-            else if (obj == SpodesObject.Coefficient_U_fix)
+            else if (obj == SpodesObject.TransformationCoefficentVoltage)
             {
                 information.Add(new InformationListItem(
                     obj,
                     obj.GetDescription(),
                     transformationCoefficients?.VoltageTransformationCoefficient?.ToString(2) ?? "-"));
             }
-            else if (obj == SpodesObject.Firmware_Name)
+            else if (obj == SpodesObject.FirmwareName)
             {
                 information.Add(new InformationListItem(
                     obj,
@@ -236,7 +236,7 @@ public class MeterManager
                     return null;
                 }
 
-                if (obj == SpodesObject.Setting_accessible_value_of_voltage_to_calculate_transformation_coefficient)
+                if (obj == SpodesObject.ApplyTransformationRatiosByMeter)
                 {
                     // Only a boolean value becomes Yes/No and updates the flag; any other type is
                     // shown as its raw string.

@@ -202,9 +202,9 @@ namespace Dlms.Client.DataLinkLayer.HdlcProtocol
             switch (frameType)
             {
                 case HdlcFrameType.SFrame:
-                    // The mask clears only the P/F bit. A byte whose remaining bits have no table
-                    // entry makes the lookup throw KeyNotFoundException.
-                    return SFrameCommands[(byte)(formatByte & 0b11101111)];
+                    // The mask clears the P/F bit and N(R). A byte whose remaining bits have no
+                    // table entry makes the lookup throw KeyNotFoundException.
+                    return SFrameCommands[(byte)(formatByte & 0b00001111)];
                 case HdlcFrameType.UFrame:
                     return UFrameCommands[(byte)(formatByte & 0b11101111)];
                 default:

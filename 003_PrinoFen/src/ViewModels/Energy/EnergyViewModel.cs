@@ -158,7 +158,7 @@ public partial class EnergyViewModel : PageModelBase
             return;
         // The first device identifier goes into the suggested file name; without passport data the
         // name simply lacks it.
-        var declaration = PassportInformation?.FirstOrDefault(x=>x.SpodesObj == SpodesObject.DeviceIdentifier1)?.Value ?? string.Empty;
+        var declaration = PassportInformation?.FirstOrDefault(x=>x.SpodesObj == SpodesObject.MeterSerial)?.Value ?? string.Empty;
 
         var file = await window.StorageProvider.SaveFilePickerAsync(new FilePickerSaveOptions
         {

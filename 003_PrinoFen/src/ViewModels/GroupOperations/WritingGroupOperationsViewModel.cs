@@ -150,8 +150,8 @@ namespace PrinoFen.ViewModels.GroupOperations
             TheresholdsSettingsUnit = new(Show);
 
             // These two differ only in the profile object their recording period targets.
-            LoadProfilePeriod = new(Show, SpodesObject.LoadProfileCap);
-            SecondLoadProfilePeriod = new(Show, SpodesObject.SecondLoadProfileCap);
+            LoadProfilePeriod = new(Show, SpodesObject.LoadProfilePeriod);
+            SecondLoadProfilePeriod = new(Show, SpodesObject.SecondLoadProfilePeriod);
 
             _units =
             [

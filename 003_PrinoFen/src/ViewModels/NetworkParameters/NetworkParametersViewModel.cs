@@ -135,10 +135,10 @@ public partial class NetworkParametersViewModel : PageModelBase
             AllPowerGraphModels.Update(profile, IsCompactMode);
             Timestamp = profile.Timestamp.ToString() ?? string.Empty;
             // Missing passport data or a missing entry leaves these labels empty instead of null.
-            Serial = profile.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == SpodesObject.Serial)?.Value ?? string.Empty;
-            MeterType = profile.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == SpodesObject.Name)?.Value ?? string.Empty;
-            SerialTitle = profile.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == SpodesObject.Serial)?.Title ?? string.Empty;
-            MeterTypeTitle = profile.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == SpodesObject.Name)?.Title ?? string.Empty;
+            Serial = profile.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == SpodesObject.MeterSerial)?.Value ?? string.Empty;
+            MeterType = profile.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == SpodesObject.MeterType)?.Value ?? string.Empty;
+            SerialTitle = profile.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == SpodesObject.MeterSerial)?.Title ?? string.Empty;
+            MeterTypeTitle = profile.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == SpodesObject.MeterType)?.Title ?? string.Empty;
         }
         else
         {

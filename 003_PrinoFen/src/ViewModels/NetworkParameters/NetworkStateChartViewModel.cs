@@ -51,24 +51,24 @@ public partial class NetworkStateChartViewModel : ViewModelBase
             // AllElements is nested, so it is flattened once and every value below is looked up in
             // the same flat list.
             var allElements = model.AllElements.SelectMany(d => d).ToList();
-            settingsModel.Ia = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.I_1);
-            settingsModel.Ib = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.I_2);
-            settingsModel.Ic = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.I_3);
+            settingsModel.Ia = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.AmperageA);
+            settingsModel.Ib = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.AmperageB);
+            settingsModel.Ic = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.AmperageC);
 
-            settingsModel.Ua = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.U_1);
-            settingsModel.Ub = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.U_2);
-            settingsModel.Uc = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.U_3);
+            settingsModel.Ua = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.VoltageA);
+            settingsModel.Ub = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.VoltageB);
+            settingsModel.Uc = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.VoltageC);
 
-            settingsModel.PhaseAngleA = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.PHASE_ANGLE_U1I1);
-            settingsModel.PhaseAngleB = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.PHASE_ANGLE_U2I2);
-            settingsModel.PhaseAngleC = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.PHASE_ANGLE_U3I3);
+            settingsModel.PhaseAngleA = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.InphaseAngelA);
+            settingsModel.PhaseAngleB = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.InphaseAngelB);
+            settingsModel.PhaseAngleC = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.InphaseAngelC);
 
-            settingsModel.InphaseVoltageAB = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.PHASE_ANGLE_U1U2);
-            settingsModel.InphaseVoltageBC = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.PHASE_ANGLE_U2U3);
-            settingsModel.InphaseVoltageAC = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.PHASE_ANGLE_U1U3);
+            settingsModel.InphaseVoltageAB = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.LineVoltageAB);
+            settingsModel.InphaseVoltageBC = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.LineVoltageBC);
+            settingsModel.InphaseVoltageAC = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.LineVoltageAC);
 
-            settingsModel.UaUbAngle = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.UA_UB_ANGLE);
-            settingsModel.UaUcAngle = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.UA_UC_ANGLE);
+            settingsModel.UaUbAngle = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.PhaseAngleAB);
+            settingsModel.UaUcAngle = ProfileElementHelper.GetDoubleValue(allElements, SpodesObject.PhaseAngleAC);
             settingsModel.IsDefaultAngleDirection = model.IsDefaultAngleDirection;
         }
         Update(settingsModel);

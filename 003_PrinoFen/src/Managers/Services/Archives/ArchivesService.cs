@@ -52,7 +52,7 @@ public abstract class ArchivesService : TransformationCoefficientsService
         {
             foreach (var spodesObject in objects)
             {
-                if (spodesObject == SpodesObject.DateTime)
+                if (spodesObject == SpodesObject.Clock)
                 {
                     var value = values.GetValue<DlmsDateTime>(instance!.Manager!, spodesObject);
                     if (value != null)
@@ -60,7 +60,7 @@ public abstract class ArchivesService : TransformationCoefficientsService
                         item.Timestamp = value.ToSystemDateTime();
                     }
                 }
-                else if (spodesObject == SpodesObject.PowerQualityGroupProfile_StatusWord)
+                else if (spodesObject == SpodesObject.LoadProfileStatus)
                 {
                     var value = values.GetValue<byte>(instance!.Manager!, spodesObject);
                     // The status byte is cast directly, so each set bit maps to an ArchiveStatus

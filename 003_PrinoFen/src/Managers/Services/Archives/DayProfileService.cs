@@ -10,7 +10,7 @@ namespace PrinoFen.Managers.Services.Archives;
 public class DayProfileService : ArchivesService
 {
     public DayProfileService()
-        : base(SpodesObject.ProfileGeneric_DaysDto)
+        : base(SpodesObject.VirtualDayArchiveProfileWithScaler)
     {
     }
     

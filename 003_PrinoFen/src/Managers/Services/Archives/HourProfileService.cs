@@ -9,7 +9,7 @@ namespace PrinoFen.Managers.Services.Archives;
 public class HourProfileService : ArchivesService
 {
     public HourProfileService()
-        : base(SpodesObject.ProfileGeneric_HoursDto)
+        : base(SpodesObject.VirtualHourArchiveProfileWithScaler)
     {
     }
     

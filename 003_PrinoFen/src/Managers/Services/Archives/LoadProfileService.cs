@@ -9,7 +9,7 @@ namespace PrinoFen.Managers.Services.Archives;
 public class LoadProfileService : ArchivesService
 {
     public LoadProfileService()
-        : base(SpodesObject.ProfileGeneric_Average1DtoLs)
+        : base(SpodesObject.VirtualLoadArchiveProfileWithScaler)
     {
     }
     

@@ -9,7 +9,7 @@ namespace PrinoFen.Managers.Services.Archives;
 public class MonthProfileService : ArchivesService
 {
     public MonthProfileService()
-        : base(SpodesObject.ProfileGeneric_Months)
+        : base(SpodesObject.VirtualMonthArchiveProfileWithScaler)
     {
     }
     

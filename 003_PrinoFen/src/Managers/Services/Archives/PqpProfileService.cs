@@ -9,7 +9,7 @@ namespace PrinoFen.Managers.Services.Archives;
 public class PqpProfileService : ArchivesService
 {
     public PqpProfileService()
-        : base(SpodesObject.ProfileGeneric_Month10m10p)
+        : base(SpodesObject.VirtualPqpProfileWithScaler)
     {
     }
 

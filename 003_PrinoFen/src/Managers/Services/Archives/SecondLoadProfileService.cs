@@ -9,7 +9,7 @@ namespace PrinoFen.Managers.Services.Archives;
 public class SecondLoadProfileService : ArchivesService
 {
     public SecondLoadProfileService()
-        : base(SpodesObject.ProfileGeneric_Average10sDtoLs)
+        : base(SpodesObject.VirtualSecondLoadArchiveProfileWithScaler)
     {
     }
     

@@ -19,7 +19,7 @@ namespace PrinoFen.Managers.Services.Archives;
 public class StemFrequencyProfileService : ArchivesService
 {
     public StemFrequencyProfileService()
-        : base(SpodesObject.StemFrequencyProfile)
+        : base(SpodesObject.VirtualStemFrequencyProfileWithIndex)
     {
     }
 

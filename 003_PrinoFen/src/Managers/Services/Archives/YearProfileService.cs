@@ -9,7 +9,7 @@ namespace PrinoFen.Managers.Services.Archives;
 public class YearProfileService : ArchivesService
 {
     public YearProfileService()
-        : base(SpodesObject.ProfileGeneric_YearsDto)
+        : base(SpodesObject.VirtualYearArchiveProfileWithScaler)
     {
     }
     

@@ -21,7 +21,7 @@ namespace PrinoFen.Managers.Services.DisconnectControl
             StatusPanelHelper.Send(StringResources.ReadBegin);
             try
             {
-                var disconnectObj = instance.Manager.Objects.GetObject<DlmsDisconnectControl>(SpodesObject.DISCONNECT_CONTROL);
+                var disconnectObj = instance.Manager.Objects.GetObject<DlmsDisconnectControl>(SpodesObject.RelaySettings);
                 if (disconnectObj == null)
                 {
                     StatusPanelHelper.Send(StringResources.UnsupportedError);
@@ -53,7 +53,7 @@ namespace PrinoFen.Managers.Services.DisconnectControl
             StatusPanelHelper.Send(StringResources.WriteBegin);
             try
             {
-                var disconnectObj = instance.Manager.Objects.GetObject<DlmsDisconnectControl>(SpodesObject.DISCONNECT_CONTROL);
+                var disconnectObj = instance.Manager.Objects.GetObject<DlmsDisconnectControl>(SpodesObject.RelaySettings);
                 if (disconnectObj == null)
                 {
                     StatusPanelHelper.Send(StringResources.UnsupportedError);
@@ -88,7 +88,7 @@ namespace PrinoFen.Managers.Services.DisconnectControl
             StatusPanelHelper.Send(StringResources.MethodBegin);
             try
             {
-                var disconnectObj = instance.Manager.Objects.GetObject<DlmsDisconnectControl>(SpodesObject.DISCONNECT_CONTROL);
+                var disconnectObj = instance.Manager.Objects.GetObject<DlmsDisconnectControl>(SpodesObject.RelaySettings);
                 if (disconnectObj == null)
                 {
                     StatusPanelHelper.Send(StringResources.UnsupportedError);
@@ -118,7 +118,7 @@ namespace PrinoFen.Managers.Services.DisconnectControl
             StatusPanelHelper.Send(StringResources.MethodBegin);
             try
             {
-                var disconnectObj = instance.Manager.Objects.GetObject<DlmsDisconnectControl>(SpodesObject.DISCONNECT_CONTROL);
+                var disconnectObj = instance.Manager.Objects.GetObject<DlmsDisconnectControl>(SpodesObject.RelaySettings);
                 if (disconnectObj == null)
                 {
                     StatusPanelHelper.Send(StringResources.UnsupportedError);

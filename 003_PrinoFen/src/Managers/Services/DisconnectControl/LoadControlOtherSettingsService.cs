@@ -17,7 +17,7 @@ namespace PrinoFen.Managers.Services.DisconnectControl
             StatusPanelHelper.Send(StringResources.ReadBegin);
             try
             {
-                var obj = instance.Manager.Objects.GetObject<DlmsData<uint>>(SpodesObject.AUTOMATIC_SWITCH_ON_COUNT);
+                var obj = instance.Manager.Objects.GetObject<DlmsData<uint>>(SpodesObject.AutomaticSwitchOnCount);
                 if (obj == null)
                 {
                     StatusPanelHelper.Send(StringResources.UnsupportedError);
@@ -48,7 +48,7 @@ namespace PrinoFen.Managers.Services.DisconnectControl
             StatusPanelHelper.Send(StringResources.WriteBegin);
             try
             {
-                var obj = instance.Manager.Objects.GetObject<DlmsData<uint>>(SpodesObject.AUTOMATIC_SWITCH_ON_COUNT);
+                var obj = instance.Manager.Objects.GetObject<DlmsData<uint>>(SpodesObject.AutomaticSwitchOnCount);
                 if (obj == null)
                 {
                     StatusPanelHelper.Send(StringResources.UnsupportedError);

@@ -50,7 +50,7 @@ namespace PrinoFen.Managers.Services.NetworkParameters
             {
                 // Without this profile the meter is treated as unsupported, even if the other
                 // services exist.
-                var networkParameters = instance.Manager.Objects.GetObject<Dlms.InteractionLevel.DlmsObjectModels.Objects.ProfileWithScaler>(SpodesObjects.AbcNetworkParametersProfile);
+                var networkParameters = instance.Manager.Objects.GetObject<Dlms.InteractionLevel.DlmsObjectModels.Objects.ProfileWithScaler>(SpodesObject.VirtualCurrentValuesWithScaler);
                 var angleDirectionService = instance.Manager?.CurrentDriver?.Services?.AngleDirectionService;
                 var otherService = instance.Manager?.CurrentDriver?.Services?.OtherNetworksParametersService;
 
@@ -69,7 +69,7 @@ namespace PrinoFen.Managers.Services.NetworkParameters
                     var values = networkParameters?.Result?.First();
                     if (values != null)
                     {
-                        result.Timestamp = values.GetValue<DlmsDateTime>(instance.Manager, SpodesObjects.CurrentTime)?.ToSystemDateTime();
+                        result.Timestamp = values.GetValue<DlmsDateTime>(instance.Manager, SpodesObject.Clock)?.ToSystemDateTime();
                         var lineNetworkParameters = instance?.Manager?.CurrentDriver?.UIModels?.NetworkParametersObjects;
                         result.PhaseA = Parse(instance, values, lineNetworkParameters?.PhaseAObjects);
                         result.PhaseB = Parse(instance, values, lineNetworkParameters?.PhaseBObjects);
@@ -89,12 +89,12 @@ namespace PrinoFen.Managers.Services.NetworkParameters
                     {
                         // Accuracy here is fixed at 6 rather than taken from the driver's UI
                         // models. Value on a null reading would throw and fail the whole read.
-                        result.PhaseA.Add(new (SpodesObjects.MaximumActivePowerInPhaseA, otherNetworkParameters.MaximumActivePowerPhaseA.Value, 6));
-                        result.PhaseB.Add(new(SpodesObjects.MaximumActivePowerInPhaseB, otherNetworkParameters.MaximumActivePowerPhaseB.Value, 6));
-                        result.PhaseC.Add(new(SpodesObjects.MaximumActivePowerInPhaseC, otherNetworkParameters.MaximumActivePowerPhaseC.Value, 6));
-                        result.Sum.Add(new(SpodesObjects.MaximumActivePowerAnyPhase, otherNetworkParameters.MaximumActivePowerAnyPhase.Value, 6));
-                        result.Other.Add(new(SpodesObjects.Temperature, otherNetworkParameters.Temperature.Value, 6));
-                        result.Sum.Add(new(SpodesObjects.ActivePowerForPeriod, otherNetworkParameters.ActivePowerForPeriod.Value, 6));
+                        result.PhaseA.Add(new (SpodesObject.MaximumActivePowerPhaseA, otherNetworkParameters.MaximumActivePowerPhaseA.Value, 6));
+                        result.PhaseB.Add(new(SpodesObject.MaximumActivePowerPhaseB, otherNetworkParameters.MaximumActivePowerPhaseB.Value, 6));
+                        result.PhaseC.Add(new(SpodesObject.MaximumActivePowerPhaseC, otherNetworkParameters.MaximumActivePowerPhaseC.Value, 6));
+                        result.Sum.Add(new(SpodesObject.MaximumActivePowerAnyPhase, otherNetworkParameters.MaximumActivePowerAnyPhase.Value, 6));
+                        result.Other.Add(new(SpodesObject.Temperature, otherNetworkParameters.Temperature.Value, 6));
+                        result.Sum.Add(new(SpodesObject.ActivePowerForPeriod, otherNetworkParameters.ActivePowerForPeriod.Value, 6));
                     }
                 }
 

@@ -37,18 +37,18 @@ namespace PrinoFen.Managers.Services.NetworkParameters
         /// <summary>
         /// Objects kept in compact view; anything not listed is hidden there.
         /// </summary>
-        private static readonly SpodesObject[] _compactModeObjects =new SpodesObject[] {SpodesObjects.VoltagePhaseA,
-                SpodesObjects.VoltagePhaseB,
-                SpodesObjects.VoltagePhaseC,
-                SpodesObjects.CurrentPhaseA,
-                SpodesObjects.CurrentPhaseB,
-                SpodesObjects.CurrentPhaseC,
-                SpodesObjects.SummActivePamareters,
-                SpodesObjects.SummReactivePower,
-                SpodesObjects.FrequencyGrid,
-                SpodesObjects.CosinusPhiPhaseA,
-                SpodesObjects.CosinusPhiPhaseB,
-                SpodesObjects.CosinusPhiPhaseC };
+        private static readonly SpodesObject[] _compactModeObjects =new SpodesObject[] {SpodesObject.VoltageA,
+                SpodesObject.VoltageB,
+                SpodesObject.VoltageC,
+                SpodesObject.AmperageA,
+                SpodesObject.AmperageB,
+                SpodesObject.AmperageC,
+                SpodesObject.ActivePowerSum,
+                SpodesObject.ReactivePowerSum,
+                SpodesObject.Frequency,
+                SpodesObject.PowerFactorA,
+                SpodesObject.PowerFactorB,
+                SpodesObject.PowerFactorC };
 
         /// <summary>
         /// Keeps the input order; an element whose object is not listed is dropped.

@@ -199,9 +199,9 @@ namespace PrinoFen.Managers.Services.Quality
 
             if (greatestPonA is null || greatestPonB is null || greatestPonC is null) return null;
 
-            var ttwoPonA = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TtwoPonA);
-            var ttwoPonB = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TtwoPonB);
-            var ttwoPonC = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TtwoPonC);
+            var ttwoPonA = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T2PonA);
+            var ttwoPonB = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T2PonB);
+            var ttwoPonC = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T2PonC);
 
             if (ttwoPonA is null || ttwoPonB is null || ttwoPonC is null) return null;
 
@@ -211,23 +211,23 @@ namespace PrinoFen.Managers.Services.Quality
 
             if (greatestOonA is null || greatestOonB is null || greatestOonC is null) return null;
 
-            var ttwoOonA = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TtwoOonA);
-            var ttwoOonB = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TtwoOonB);
-            var ttwoOonC = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TtwoOonC);
+            var ttwoOonA = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T2OonA);
+            var ttwoOonB = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T2OonB);
+            var ttwoOonC = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T2OonC);
 
             if (ttwoOonA is null || ttwoOonB is null || ttwoOonC is null) return null;
 
             var topK2U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TopK2u);
             var greatestK2U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.GreatestK2u);
-            var tOneK2U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TOneK2u);
-            var ttwoK2U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TtwoK2u);
+            var tOneK2U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T1K2u);
+            var ttwoK2U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T2K2u);
 
             if (topK2U is null || greatestK2U is null || tOneK2U is null || ttwoK2U is null) return null;
 
             var topK0U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TopK0u);
             var greatestK0U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.GreatestK0u);
-            var tOneK0U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TOneK0u);
-            var ttwoK0U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TtwoK0u);
+            var tOneK0U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T1K0u);
+            var ttwoK0U = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T2K0u);
 
             if (topK0U is null || greatestK0U is null || tOneK0U is null || ttwoK0U is null) return null;
 
@@ -238,8 +238,8 @@ namespace PrinoFen.Managers.Services.Quality
 
             if (topDF is null || greatestDf is null || downDf is null || lowestDF is null) return null;
 
-            var tOneDf = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TOneDf);
-            var ttwoDf = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.TtwoDf);
+            var tOneDf = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T1Df);
+            var ttwoDf = key.GetValue<ScalableValue>(instance.Manager, SpodesObject.T2Df);
 
             if (tOneDf is null || ttwoDf is null) return null;
 

@@ -45,11 +45,11 @@ public class QualityReportService
     {
         // Daily indexes are read before weekly ones, and a failure at either step abandons the
         // whole result, never returning a partial list.
-        var dayIndexes = await UpdateIndex(instance, SpodesObject.ScalableMACEProfileDay, MaceProfilePeriod.Day,
+        var dayIndexes = await UpdateIndex(instance, SpodesObject.VirtualDayMaceProfileWithScaler, MaceProfilePeriod.Day,
             needReconnect);
         if (dayIndexes == null) return null;
 
-        var weekIndexes = await UpdateIndex(instance, SpodesObject.ScalableMACEProfileWeek, MaceProfilePeriod.Week,
+        var weekIndexes = await UpdateIndex(instance, SpodesObject.VirtualWeekMaceProfileWithScaler, MaceProfilePeriod.Week,
             needReconnect);
         if (weekIndexes == null) return null;
         // Daily entries come first and weekly ones follow, with no sorting or removal of
@@ -59,7 +59,7 @@ public class QualityReportService
         combinedIndexes.AddRange(weekIndexes);
 
         var serial = instance?.LastPassportInformation?.FirstOrDefault(passportField =>
-            passportField.SpodesObj == SpodesObject.SerialNumber)?.Value;
+            passportField.SpodesObj == SpodesObject.MeterSerial)?.Value;
         var meterType =
             instance?.LastPassportInformation?.FirstOrDefault(passportField =>
                 passportField.SpodesObj == SpodesObject.MeterType)?.Value;
@@ -78,7 +78,7 @@ public class QualityReportService
         if (instance is null) return null;
         var items = instance.LastPassportInformation;
         if (items is null) return null;
-        return items.FirstOrDefault(passportField => passportField.SpodesObj == SpodesObject.SerialNumber)?.Value;
+        return items.FirstOrDefault(passportField => passportField.SpodesObj == SpodesObject.MeterSerial)?.Value;
     }
 
     public async Task<QualityReportProfiles> GetQualityReportProfiles(MeterManager instance,
@@ -87,15 +87,15 @@ public class QualityReportService
         // Each profile is read in its own call so that a failure in one stops the remaining reads;
         // three attempts are allowed when reconnecting and one otherwise.
         var onOffResponse = await _eventProfileService.UpdateProfilesWithRecconenct(instance,
-            new[] { SpodesObject.IntervalProfile }, needReconnect ? 3 : 1);
+            new[] { SpodesObject.OnOffEventProfile }, needReconnect ? 3 : 1);
         if (onOffResponse == null) return null;
 
         var networkQualityResponse = await _eventProfileService.UpdateProfilesWithRecconenct(instance,
-            new[] { SpodesObject.NetworkQualityProfile }, needReconnect ? 3 : 1);
+            new[] { SpodesObject.NetworkQualityEventProfile }, needReconnect ? 3 : 1);
         if (networkQualityResponse == null) return null;
 
         var intervalResponse = await _eventProfileService.UpdateProfilesWithRecconenct(instance,
-            new[] { SpodesObject.MasterProfile }, needReconnect ? 3 : 1);
+            new[] { SpodesObject.VoltageEventProfile }, needReconnect ? 3 : 1);
         if (intervalResponse == null) return null;
 
         // The responses are passed in a different order from the one in which they were read, so
@@ -115,7 +115,7 @@ public class QualityReportService
         List<DateModel> dates = new List<DateModel>();
         foreach (ArchiveItem archiveItem in archiveModel.ArchiveItems)
             dates.Add(new DateModel(archiveItem.Timestamp,
-                archiveItem.ProfileElements.First(unit => unit.SpodesObject == SpodesObject.BatteryCharge).Value
+                archiveItem.ProfileElements.First(unit => unit.SpodesObject == SpodesObject.Frequency).Value
                     .DoubleValue - 50));
 
         return dates;
@@ -126,8 +126,8 @@ public class QualityReportService
         StatusPanelHelper.Send(StringResources.ReadBegin);
         ProfileWithScaler maceProfile = instance.Manager.Objects.GetObject<ProfileWithScaler>(
             index.MaceType == MaceProfilePeriod.Day
-                ? SpodesObject.ScalableMACEProfileDay
-                : SpodesObject.ScalableMACEProfileWeek);
+                ? SpodesObject.VirtualDayMaceProfileWithScaler
+                : SpodesObject.VirtualWeekMaceProfileWithScaler);
         if (maceProfile == null)
         {
             StatusPanelHelper.Send(StringResources.UnsupportedError);
@@ -136,7 +136,7 @@ public class QualityReportService
 
         // The read is centred on EndTime with 10 minutes on either side, so the record closing the
         // period is found even when its stamp drifts slightly.
-        RequestResult finalResult = await maceProfile.UpdateValueWithReconnect(instance.Manager,
+        var finalResult = await maceProfile.UpdateValueWithReconnect(instance.Manager,
             index.EndTime.AddMinutes(-10), index.EndTime.AddMinutes(10),
             index.MaceType == MaceProfilePeriod.Week ? 20160 : 2880, needReconnect ? 3 : 1);
         if (finalResult.IsOk)
@@ -174,7 +174,7 @@ public class QualityReportService
     public async Task<List<PqpProfileRecord>?> GetPqp(MaceIndex index, MeterManager instance, bool needReconnect)
     {
         StatusPanelHelper.Send(StringResources.ReadBegin);
-        ProfileWithScaler pqpFrofile = instance.Manager.Objects.GetObject<ProfileWithScaler>(SpodesObject.PqpProfile);
+        ProfileWithScaler pqpFrofile = instance.Manager.Objects.GetObject<ProfileWithScaler>(SpodesObject.VirtualPqpProfileWithScaler);
         if (pqpFrofile == null)
         {
             StatusPanelHelper.Send(StringResources.UnsupportedError);

@@ -25,7 +25,7 @@ public class TariffScheduleService
         try
         {
             var calendar = instance.Manager.Objects.GetObject<DlmsActivityСalendar>(
-                (SpodesObject)SpodesIds.ActivityCalendarId);
+                SpodesObject.Calendar);
             if (calendar is null)
             {
                 StatusPanelHelper.Send(StringResources.UnsupportedError);
@@ -45,7 +45,7 @@ public class TariffScheduleService
             }
 
             var sdTable = instance.Manager.Objects.GetObject<DlmsSpecialDayTable>(
-                (SpodesObject)SpodesIds.SpecialDayTableId);
+                SpodesObject.SpecialDaysTable);
             if (sdTable is null)
             {
                 StatusPanelHelper.Send(StringResources.UnsupportedError);
@@ -61,7 +61,7 @@ public class TariffScheduleService
             }
             
             var lastActivation = instance.Manager.Objects.GetObject<DlmsData<Dlms.Client.Types.Date.DlmsDateTime>>(
-                (SpodesObject)SpodesIds.TariffScheduleActivationDate);
+                SpodesObject.LastCalendarActivationDate);
             if (lastActivation is null)
             {
                 StatusPanelHelper.Send(StringResources.UnsupportedError);
@@ -103,7 +103,7 @@ public class TariffScheduleService
         try
         {
             var calendar = instance.Manager.Objects.GetObject<DlmsActivityСalendar>(
-                (SpodesObject)SpodesIds.ActivityCalendarId);
+                SpodesObject.Calendar);
             if (calendar is null)
             {
                 StatusPanelHelper.Send(StringResources.UnsupportedError);
@@ -156,7 +156,7 @@ public class TariffScheduleService
             // Special days are written last, after the calendar succeeded, so a missing table
             // still reports failure with the calendar already written.
             var sdTable = instance.Manager.Objects.GetObject<DlmsSpecialDayTable>(
-                (SpodesObject)SpodesIds.SpecialDayTableId);
+                SpodesObject.SpecialDaysTable);
             if (sdTable is null)
             {
                 StatusPanelHelper.Send(StringResources.UnsupportedError);

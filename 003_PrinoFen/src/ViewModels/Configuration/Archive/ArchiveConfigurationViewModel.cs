@@ -15,9 +15,9 @@ namespace PrinoFen.ViewModels.Configuration.Archive
         /// Both recording-period pages share one view model type and differ only in the SPODES
         /// object they read and write.
         /// </summary>
-        public ArchiveRecordingPeriodViewModel LoadArchiveArchivePeriod { get; } = new(Dlms.Client.DlmsObjectModels.SpodesObject.ChangeableIntervalBreakLoadArchive);
+        public ArchiveRecordingPeriodViewModel LoadArchiveArchivePeriod { get; } = new(Dlms.Client.DlmsObjectModels.SpodesObject.LoadProfilePeriod);
 
-        public ArchiveRecordingPeriodViewModel SecondLoadArchiveArchivePeriod { get; } = new(Dlms.Client.DlmsObjectModels.SpodesObject.ChangeableIntervalBreakSecondLoadArchive);
+        public ArchiveRecordingPeriodViewModel SecondLoadArchiveArchivePeriod { get; } = new(Dlms.Client.DlmsObjectModels.SpodesObject.SecondLoadProfilePeriod);
 
         public ArchiveBillingPeriodViewModel ArchiveBillingPeriod { get; } = new();
     }

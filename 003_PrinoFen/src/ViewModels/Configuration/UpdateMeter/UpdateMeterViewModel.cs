@@ -77,10 +77,10 @@ public partial class UpdateMeterViewModel : PageModelBase
             return;
         }
 
-        // All three values are required; Firmware1 is passed as the build date.
-        var buildDateTime = manager.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == Dlms.Client.DlmsObjectModels.SpodesObject.Firmware1)?.Value;
-        var modelName = manager.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == Dlms.Client.DlmsObjectModels.SpodesObject.DeviceTypeString)?.Value;
-        var hwId = manager.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == Dlms.Client.DlmsObjectModels.SpodesObject.HardwareId)?.Value;
+        // All three values are required; they go to the finder as PU version, MI version and serial.
+        var buildDateTime = manager.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == Dlms.Client.DlmsObjectModels.SpodesObject.MeterSerial)?.Value;
+        var modelName = manager.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == Dlms.Client.DlmsObjectModels.SpodesObject.SoftwareVersion)?.Value;
+        var hwId = manager.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == Dlms.Client.DlmsObjectModels.SpodesObject.SoftwareVersionMi)?.Value;
         
         if (modelName is null || hwId is null || buildDateTime is null)
         {

@@ -7,16 +7,16 @@ namespace PrinoFen.ViewModels.NetworkParameters.PowerGraph;
 public partial class AllPowerGraphModels : ObservableObject
 {
     [ObservableProperty]
-    private PowerGraphModel _phaseA = new("a", StringResources.PowerChartPhaseA, SpodesObject.P_1, SpodesObject.Q_1);
+    private PowerGraphModel _phaseA = new("a", StringResources.PowerChartPhaseA, SpodesObject.ActivePowerA, SpodesObject.ReactivePowerA);
 
     [ObservableProperty]
-    private PowerGraphModel _phaseB = new("b", StringResources.PowerChartPhaseB, SpodesObject.P_2, SpodesObject.Q_2);
+    private PowerGraphModel _phaseB = new("b", StringResources.PowerChartPhaseB, SpodesObject.ActivePowerB, SpodesObject.ReactivePowerB);
 
     [ObservableProperty]
-    private PowerGraphModel _phaseC = new("c", StringResources.PowerChartPhaseC, SpodesObject.P_3, SpodesObject.Q_3);
+    private PowerGraphModel _phaseC = new("c", StringResources.PowerChartPhaseC, SpodesObject.ActivePowerC, SpodesObject.ReactivePowerC);
 
     [ObservableProperty]
-    private PowerGraphModel _sum = new("", StringResources.PowerChartSum, SpodesObject.P_SUMMARY, SpodesObject.Q_SUMMARY);
+    private PowerGraphModel _sum = new("", StringResources.PowerChartSum, SpodesObject.ActivePowerSum, SpodesObject.ReactivePowerSum);
     [ObservableProperty]
     private bool _isVisible = true;
 

@@ -48,9 +48,9 @@ namespace PrinoFen.Managers.Services.Configuration.UpdateMeter
 
             var list = new List<UpdateFirmwareImage>();
             if (record.PuFirmware != null)
-                list.Add(new UpdateFirmwareImage((SpodesObject)SpodesObjects.Firmware0, FirmwareHelper.ParseFirmware(record.PuFirmware, _frmws[record.PuFirmware])));
+                list.Add(new UpdateFirmwareImage(SpodesObject.PuImageTransfer, FirmwareHelper.ParseFirmware(record.PuFirmware, _frmws[record.PuFirmware])));
             if (record.MiFirmware != null)
-                list.Add(new UpdateFirmwareImage((SpodesObject)SpodesObjects.Firmware1, FirmwareHelper.ParseFirmware(record.MiFirmware, _frmws[record.MiFirmware])));
+                list.Add(new UpdateFirmwareImage(SpodesObject.MiImageTransfer, FirmwareHelper.ParseFirmware(record.MiFirmware, _frmws[record.MiFirmware])));
 
             return list.ToArray();
         }

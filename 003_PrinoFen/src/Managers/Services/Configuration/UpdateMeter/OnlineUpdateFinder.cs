@@ -80,9 +80,9 @@ namespace PrinoFen.Managers.Services.Configuration.UpdateMeter
 
             var list = new List<UpdateFirmwareImage>();
             if (pu != null)
-                list.Add(new UpdateFirmwareImage((SpodesObject)SpodesObjects.Firmware0, pu.ParseFirmware(response.PU.FileFormat)));
+                list.Add(new UpdateFirmwareImage(SpodesObject.PuImageTransfer, pu.ParseFirmware(response.PU.FileFormat)));
             if (mi != null)
-                list.Add(new UpdateFirmwareImage((SpodesObject)SpodesObjects.Firmware1, mi.ParseFirmware(response.MI.FileFormat)));
+                list.Add(new UpdateFirmwareImage(SpodesObject.MiImageTransfer, mi.ParseFirmware(response.MI.FileFormat)));
 
             return list.ToArray();
         }

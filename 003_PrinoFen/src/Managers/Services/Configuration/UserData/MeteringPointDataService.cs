@@ -20,7 +20,7 @@ public class MeteringPointDataService
         StatusPanelHelper.Send(StringResources.WriteBegin);
         try
         {
-            var meterPointObj = instance.Manager.Objects.GetObject<DlmsData<string>>(SpodesObject.UD_METERING_POINT_ID);
+            var meterPointObj = instance.Manager.Objects.GetObject<DlmsData<string>>(SpodesObject.MeteringPointData);
             if (meterPointObj == null)
             {
                 StatusPanelHelper.Send(StringResources.UnsupportedError);
@@ -55,7 +55,7 @@ public class MeteringPointDataService
         StatusPanelHelper.Send(StringResources.ReadBegin);
         try
         {
-            var meterPointObj = instance.Manager.Objects.GetObject<DlmsData<string>>(SpodesObject.UD_METERING_POINT_ID);
+            var meterPointObj = instance.Manager.Objects.GetObject<DlmsData<string>>(SpodesObject.MeteringPointData);
             if (meterPointObj == null)
             {
                 StatusPanelHelper.Send(StringResources.UnsupportedError);
