@@ -1,11 +1,7 @@
 using Dlms.Client.Common;
-using Dlms.Client.Connection;
 using Dlms.Client.DlmsObjectModels;
-using Dlms.Client.Functions.CosemObjectMethods;
-using Dlms.InteractionLevel.DlmsObjectModels.Factory;
 using Dlms.InteractionLevel.DlmsObjectModels.Types;
 using Dlms.InteractionLevel.DlmsObjectModels.Objects;
-using Dlms.Client.DlmsObjectModels.Enums;
 using Dlms.Client.Common.Enums;
 
 namespace Dlms.InteractionLevel.Extensions

@@ -1,4 +1,3 @@
-using Dlms.Client.Connection;
 using Dlms.Client.DlmsObjectModels;
 using System.ComponentModel;
 using Dlms.InteractionLevel.DriverSystem.Services.Models.Indication;

@@ -1,16 +1,12 @@
 using System.Collections.Generic;
 using System.Resources;
-using Dlms.Client.Common.Abstract;
 using Dlms.Client.DlmsObjectModels;
 using Dlms.InteractionLevel;
-using Dlms.InteractionLevel.Assemblies;
 using Dlms.InteractionLevel.DlmsObjectModels;
 using Dlms.InteractionLevel.DlmsObjectModels.Enums.DisconnectControl;
 using Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles;
 using Dlms.InteractionLevel.DlmsObjectModels.Types;
 using Dlms.InteractionLevel.DriverSystem.Services.Models.Indication;
-using Dlms.InteractionLevel.Interfaces.Annotations;
-using Dlms.InteractionLevel.Interfaces.Services;
 
 namespace Dlms.DriverSystem
 {

@@ -18,5 +18,11 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
             }
             return (ImageTransferStatus)(byte)data.Value;
         }
+
+        public ApduObject Convert(ImageTransferStatus value, DlmsManager manager)
+        {
+            // Read only: the value is never written back.
+            return null;
+        }
     }
 }

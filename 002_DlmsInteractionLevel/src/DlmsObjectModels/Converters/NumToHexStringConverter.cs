@@ -50,5 +50,11 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
             return output;
 
         }
+
+        public ApduObject Convert(string value, DlmsManager manager)
+        {
+            // Read only: the value is never written back.
+            return null;
+        }
     }
 }

@@ -21,5 +21,11 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
             // An empty octet string throws here.
             return resOct.First();
         }
+
+        public ApduObject Convert(byte value, DlmsManager manager)
+        {
+            // Read only: the value is never written back.
+            return null;
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
     /// </summary>
     public class OctetStringToObisTypeConverter : CustomDlmsTypeConverter<string>
     {
-        public string Convert(ApduObject data, DlmsManager manager)
+        public string Convert(ApduObject data, DlmsManager? manager = null)
         {
             if (data.DataType != DlmsDataType.OctetString)
             {
@@ -20,7 +20,7 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
             return ((res[0] & 0xFF).ToString() + "." + (res[1] & 0xFF).ToString() + "." + (res[2] & 0xFF).ToString() + "." + (res[3] & 0xFF).ToString() + "." + (res[4] & 0xFF).ToString() + "." + (res[5] & 0xFF).ToString());
         }
 
-        public ApduObject Convert(string value, DlmsManager manager)
+        public ApduObject Convert(string value, DlmsManager? manager = null)
         {
             // More than six parts overflows the array and throws; fewer leave the trailing bytes
             // at zero.

@@ -49,5 +49,11 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
             var res = JsonSerializer.Deserialize<Dictionary<string, string>>(Encoding.UTF8.GetString(Resources.StemTypes));
             return res;
         }
+
+        public ApduObject Convert(string value, DlmsManager manager)
+        {
+            // Read only: the value is never written back.
+            return null;
+        }
     }
 }

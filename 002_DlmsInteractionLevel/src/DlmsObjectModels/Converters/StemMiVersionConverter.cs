@@ -19,5 +19,11 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
 
             return stemSoftwareVersions.MiVersion;
         }
+
+        public ApduObject Convert(Version value, DlmsManager manager)
+        {
+            // Read only: the value is never written back.
+            return null;
+        }
     }
 }

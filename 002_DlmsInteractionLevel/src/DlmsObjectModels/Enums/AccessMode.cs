@@ -12,5 +12,6 @@ public enum AccessMode
     ReadWrite,
     AuthenticatedRead,
     AuthenticatedWrite,
-    AuthenticatedReadWrite
+    AuthenticatedReadWrite,
+    None = NoAccess
 }

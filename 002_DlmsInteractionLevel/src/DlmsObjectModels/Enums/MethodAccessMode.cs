@@ -7,5 +7,6 @@ public enum MethodAccessMode
 {
     NoAccess,
     Access,
-    AuthenticatedAccess
+    AuthenticatedAccess,
+    NotAvailable = NoAccess
 }

@@ -35,6 +35,15 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Objects
         /// </summary>
         public DlmsMethod<short> SoftTimeShift { get; internal set; } = new DlmsMethod<short>(DlmsDataType.Long, 6, null, MethodAccessMode.Access);
 
+        /// <summary>
+        /// Attribute indices as bytes, for UpdateValue and WriteValues.
+        /// </summary>
+        public static class Index
+        {
+            public const byte Time = 2;
+            public const byte Timezone = 3;
+        }
+
         public DlmsClock(string obis, SpodesObject spodesObject)
         {
             Obis = obis;

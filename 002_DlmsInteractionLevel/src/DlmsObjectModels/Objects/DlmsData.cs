@@ -21,6 +21,11 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Objects
         public DlmsAttribute<T> Value { get; set; } = new DlmsAttribute<T>(DlmsDataType.Boolean, 2, null, AccessMode.Read);
         public override ObjectType ObjectType => ObjectType.Data;
 
+        public enum Indexes : byte
+        {
+            ValueIndex = 2
+        }
+
         public DlmsData(string obis, SpodesObject spodesObject)
         {
             Obis = obis;

@@ -5,7 +5,6 @@ using Dlms.InteractionLevel.DlmsObjectModels.Converters;
 using Dlms.InteractionLevel.DlmsObjectModels.Enums;
 using Dlms.InteractionLevel.DlmsObjectModels.Responses;
 using Dlms.InteractionLevel.DlmsObjectModels.Types;
-using Dlms.InteractionLevel.ExtensionMethods;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Threading.Tasks;

@@ -4,7 +4,7 @@ using Dlms.Client.Types.Date;
 using Dlms.InteractionLevel.DlmsObjectModels.Converters;
 using Dlms.InteractionLevel.DlmsObjectModels.Enums;
 using System;
-using static Dlms.InteractionLevel.DlmsObjectModels.Enums.DisconnectControl;
+using Dlms.InteractionLevel.DlmsObjectModels.Enums.DisconnectControl;
 
 namespace Dlms.InteractionLevel.DlmsObjectModels.Objects
 {

@@ -127,7 +127,7 @@ public abstract class DlmsObject
     /// <param name="dlmsManager">Dlms manager.</param>
     /// <param name="indices">Индексатор.</param>
     /// <returns>Результат обновления. Если true - объекты обновлены успешно.</returns>
-    public async Task<Response> UpdateValues(DlmsManager dlmsManager, byte[] indices)
+    public async Task<Response> UpdateValues(DlmsManager dlmsManager, params byte[] indices)
     {
         foreach (var index in indices)
         {
@@ -170,7 +170,7 @@ public abstract class DlmsObject
     /// <param name="dlmsManager">Dlms manager.</param>
     /// <param name="indices">Индексатор.</param>
     /// <returns>Результат записи. Если true - записано успешно.</returns>
-    public async Task<Response> WriteValues(DlmsManager dlmsManager, byte[] indices)
+    public async Task<Response> WriteValues(DlmsManager dlmsManager, params byte[] indices)
     {
         foreach (var index in indices)
         {

@@ -2,7 +2,6 @@ using Dlms.Client.Apdu;
 using Dlms.Client.DlmsObjectModels;
 using Dlms.InteractionLevel.DlmsObjectModels.Converters.EventProfiles.ProfileItemConverters;
 using Dlms.InteractionLevel.DlmsObjectModels.Converters.EventProfiles.ProfilesConverters;
-using Dlms.InteractionLevel.DlmsObjectModels.Converters.ProfileGeneric;
 using Dlms.InteractionLevel.DlmsObjectModels.Enums;
 using Dlms.InteractionLevel.DlmsObjectModels.Responses;
 using Dlms.InteractionLevel.DlmsObjectModels.Types;
@@ -27,7 +26,7 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Objects
         /// Reads EntriesInUse first, then every stored row from 1 to that count. If EntriesInUse
         /// cannot be read, that response is returned unchanged and no rows are requested.
         /// </summary>
-        public virtual async Task<Response> UpdateValueWithReconnect(DlmsManager dlmsManager, uint batchSize, int tryCount = 3, bool needUpdateRegisters = true)
+        public virtual async Task<Response> UpdateValueWithReconnect(DlmsManager dlmsManager, uint batchSize = 17, int tryCount = 3, bool needUpdateRegisters = true)
         {
             var updateValueResponse = await UpdateValue(dlmsManager, EntriesInUse.Index, null);
             if (!updateValueResponse.IsOk)

@@ -21,6 +21,11 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Objects
         public DlmsAttribute<SpecialDay[]> Entries { get; } = new(DlmsDataType.Array, 2, new 
             SpecialDayTypeConverter(), AccessMode.Read);
 
+        public enum Indexes : byte
+        {
+            EntriesIndex = 2
+        }
+
         public DlmsSpecialDayTable(string obis, SpodesObject spodesObject)
         {
             Obis = obis;

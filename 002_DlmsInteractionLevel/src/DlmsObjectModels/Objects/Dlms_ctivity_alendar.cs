@@ -58,6 +58,23 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Objects
         /// </summary>
         public DlmsMethod ActivePassiveCalendar { get; } = new DlmsMethod(DlmsDataType.NullData, 1, MethodAccessMode.Access);
 
+        public enum Indexes : byte
+        {
+            SeasonIndex = 3,
+            WeekIndex = 4,
+            DayIndex = 5,
+            NamePassiveIndex = 6,
+            SeasonPassiveIndex = 7,
+            WeekPassiveIndex = 8,
+            DayPassiveIndex = 9,
+            TimeIndex = 10
+        }
+
+        public enum Methods : byte
+        {
+            Activate = 1
+        }
+
         public DlmsActivityСalendar(string obis, SpodesObject spodesObject)
         {
             Obis = obis;

@@ -1,6 +1,5 @@
 using Dlms.Client.Apdu;
 using Dlms.Client.DlmsObjectModels;
-using Dlms.InteractionLevel.DlmsObjectModels.Enums.Rsp;
 using Dlms.InteractionLevel.DlmsObjectModels.FrequencyProfile;
 using Dlms.InteractionLevel.DlmsObjectModels.Responses;
 using Dlms.InteractionLevel.DlmsObjectModels.Types;

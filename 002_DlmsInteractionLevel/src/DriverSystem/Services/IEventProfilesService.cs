@@ -1,5 +1,4 @@
 using Dlms.Client.DlmsObjectModels;
-using Dlms.Client.DlmsObjectModels.Profiles;
 using Dlms.InteractionLevel.DlmsObjectModels.Converters.EventProfiles.ProfileItemConverters;
 
 namespace Dlms.InteractionLevel.DriverSystem.Services;

@@ -2,7 +2,6 @@ using Dlms.Client.Apdu;
 using Dlms.DriverSystem.Dto.Converter;
 using Dlms.InteractionLevel.DlmsObjectModels;
 using Dlms.InteractionLevel.DlmsObjectModels.Enums;
-using Dlms.InteractionLevel.DlmsObjectModels.Extensions;
 using System;
 using System.Linq;
 using System.Text.Json.Serialization;

@@ -2,7 +2,6 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using Dlms.Client.DlmsObjectModels;
 using Dlms.InteractionLevel.DlmsObjectModels;
-using Dlms.InteractionLevel.DlmsObjectModels.Converters.Interfaces;
 using Dlms.InteractionLevel.DlmsObjectModels.Objects;
 
 namespace Dlms.DriverSystem.Dto;

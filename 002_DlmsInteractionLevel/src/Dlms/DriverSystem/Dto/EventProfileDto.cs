@@ -5,7 +5,6 @@ using Dlms.DriverSystem.Dto.Converter;
 using Dlms.InteractionLevel.DlmsObjectModels;
 using Dlms.InteractionLevel.DlmsObjectModels.Objects;
 using Dlms.InteractionLevel.DlmsObjectModels.Converters.EventProfiles.ProfilesConverters;
-using Dlms.InteractionLevel.Helpers;
 
 namespace Dlms.DriverSystem.Dto;
 

@@ -1,6 +1,6 @@
 namespace Dlms.DriverSystem.Dto;
 
-using Dlms.InteractionLevel.DlmsObjectModels.Enums;
+using DisconnectControl = Dlms.InteractionLevel.DlmsObjectModels.Enums.DisconnectControl;
 
 /// <summary>
 /// The relay control modes a driver offers to the UI.

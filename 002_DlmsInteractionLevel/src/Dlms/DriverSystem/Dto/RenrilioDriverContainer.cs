@@ -1,5 +1,4 @@
 using Dlms.Client.DlmsObjectModels;
-using Dlms.Client.DesignPatterns.Mappers;
 using Dlms.DriverSystem.Dto;
 
 namespace Dlms.DriverSystem.Dto;

@@ -1,6 +1,3 @@
-using Dlms.DriverSystem.Converters.PassportConverters;
-using Dlms.DriverSystem.Converters.SarmConverters;
-using Dlms.InteractionLevel.Manufacturers.NartisMeter.Converters;
 using System.Text.Json;
 
 namespace Dlms.DriverSystem.Manufacturers

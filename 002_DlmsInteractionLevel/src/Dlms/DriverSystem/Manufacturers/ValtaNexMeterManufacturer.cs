@@ -1,6 +1,3 @@
-using Dlms.DriverSystem.Converters.SarmConverters;
-using Dlms.InteractionLevel.DlmsObjectModels.Helpers.CosemAttributeParsers;
-using Dlms.InteractionLevel.Helpers.ObisParsers;
 
 namespace Dlms.DriverSystem.Manufacturers
 {

@@ -21,5 +21,6 @@ public enum ControlMode : byte
     Mode131 = 131,
     Mode132 = 132,
     Mode133 = 133,
-    Mode134 = 134
+    Mode134 = 134,
+    None = Mode0
 }

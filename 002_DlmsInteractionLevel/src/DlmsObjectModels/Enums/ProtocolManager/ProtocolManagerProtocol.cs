@@ -8,5 +8,8 @@ public enum ProtocolManagerProtocol
     Off,
     IEC,
     SET,
-    Modbus = 4
+    Modbus = 4,
+    IecProtocol = IEC,
+    ModbusProtocol = Modbus,
+    P44Protocol = SET
 }

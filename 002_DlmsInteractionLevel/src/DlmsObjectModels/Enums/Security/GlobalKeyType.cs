@@ -8,5 +8,9 @@ public enum GlobalKeyType : byte
     UnicastEncryption,
     BroadcastEncryption,
     Authentication,
-    Kek
+    Kek,
+    Unicast = UnicastEncryption,
+    Broadcast = BroadcastEncryption,
+    Password = Authentication,
+    Encryption = UnicastEncryption
 }

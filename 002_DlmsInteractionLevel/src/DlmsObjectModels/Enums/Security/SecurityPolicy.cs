@@ -19,5 +19,6 @@ public enum SecurityPolicy : byte
     DigitallySignedRequest = 1 << 4,
     AuthenticatedResponse = 1 << 5,
     EncryptedResponse = 1 << 6,
-    DigitallySignedResponse = 1 << 7
+    DigitallySignedResponse = 1 << 7,
+    Nothing = None
 }

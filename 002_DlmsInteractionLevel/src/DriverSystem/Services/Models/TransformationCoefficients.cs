@@ -1,6 +1,5 @@
 using Dlms.Client.Common.Enums;
 using Dlms.Client.DlmsObjectModels;
-using Dlms.Client.Serialization;
 using Dlms.Client.Types.Date;
 using Dlms.InteractionLevel.DataTypes;
 using Dlms.InteractionLevel.DlmsObjectModels;

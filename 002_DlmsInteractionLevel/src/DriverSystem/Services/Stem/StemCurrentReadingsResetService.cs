@@ -1,5 +1,4 @@
 using Dlms.Client.DlmsObjectModels;
-using Dlms.Client.StorageObjects;
 using Dlms.InteractionLevel.DlmsObjectModels.Objects;
 
 namespace Dlms.InteractionLevel.DriverSystem.Services.Stem;

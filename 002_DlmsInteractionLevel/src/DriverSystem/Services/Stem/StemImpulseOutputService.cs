@@ -1,8 +1,6 @@
 using Dlms.InteractionLevel.DriverSystem.Services.Models.ImpulseOutput;
 using Dlms.Client.DlmsObjectModels;
-using Dlms.Client.Enums;
 using Dlms.InteractionLevel.DlmsObjectModels.Objects;
-using static Dlms.InteractionLevel.DlmsObjectModels.DlmsObjectModels;
 
 namespace Dlms.InteractionLevel.DriverSystem.Services.Stem;
 

@@ -56,7 +56,9 @@ namespace Dlms.InteractionLevel.DriverSystem.Services.Stem
         /// </summary>
         public DlmsNotification? ParseXMLNotification(byte[] notification)
         {
-            ApduXml apduXml = ApduXml.ParseApduXml(notification);
+            ApduXml? apduXml = ApduXml.ParseApduXml(notification);
+            if (apduXml?.Notification?.Body?.Value is null)
+                return null;
             return new DlmsNotification(apduXml.Notification.Body.Value.Array[0].ToString(), apduXml.Notification.Date, ParseEvents((TamperMode)apduXml.Notification.Body.Value.Array[1]));
         }
     }

@@ -1,6 +1,5 @@
 using Dlms.Client.Common.Enums;
 using Dlms.Client.DlmsObjectModels;
-using Dlms.Client.StorageObjects;
 using Dlms.InteractionLevel.DataTypes;
 using Dlms.InteractionLevel.DlmsObjectModels.Objects;
 using Dlms.InteractionLevel.DriverSystem.Services.Models;

@@ -1,6 +1,6 @@
 namespace Dlms.InteractionLevel.DlmsObjectModels.Converters.EventProfiles.ProfileItemConverters
 {
-    using Apdu;
+    using Client.Apdu;
     using Client.DlmsObjectModels;
     using Enums.EventProfiles;
     using Other;

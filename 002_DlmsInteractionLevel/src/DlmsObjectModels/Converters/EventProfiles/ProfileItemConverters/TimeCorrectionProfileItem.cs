@@ -1,6 +1,6 @@
 namespace Dlms.InteractionLevel.DlmsObjectModels.Converters.EventProfiles.ProfileItemConverters
 {
-    using Apdu;
+    using Client.Apdu;
     using Client.DlmsObjectModels;
     using Client.Types.Date;
     using Other;

@@ -5,7 +5,6 @@ using Dlms.InteractionLevel.DlmsObjectModels;
 using Dlms.InteractionLevel.DlmsObjectModels.Converters;
 using Dlms.InteractionLevel.DlmsObjectModels.Enums;
 using Dlms.InteractionLevel.DlmsObjectModels.Objects;
-using Dlms.InteractionLevel.DlmsObjectModels.Other.GenericFunctions.BillingFunctions;
 using Dlms.InteractionLevel.DlmsObjectModels.Responses;
 using Dlms.InteractionLevel.DlmsObjectModels.Types;
 

@@ -9,6 +9,8 @@ namespace Dlms.InteractionLevel.DriverSystem.Services.Models.Gateway
         NotActive = 0,
         Active = 1,
         ConfiguredForActivation = 2,
-        ConfiguredForDeactivation = 3
+        ConfiguredForDeactivation = 3,
+        ConfigurationForActivation = ConfiguredForActivation,
+        ConfigurationForDeactivation = ConfiguredForDeactivation
     }
 }
