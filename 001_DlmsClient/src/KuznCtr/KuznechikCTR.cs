@@ -27,9 +27,9 @@ public class KuznechikCTR
         var v = 0;
         var one = new byte[_kuznechik.BlockSize];
         one[_kuznechik.BlockSize - 1] = 1;
-        for (var i = 0; i < _kuznechik.BlockSize; i++)
+        for (var i = _kuznechik.BlockSize - 1; i >= 0; i--)
         {
-            v = ctr[i] + one[i] + (v << 8);
+            v = ctr[i] + one[i] + (v >> 8);
             ctr[i] = (byte)(v & 0xff);
         }
 

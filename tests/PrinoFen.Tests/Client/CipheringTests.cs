@@ -94,6 +94,14 @@ public class CipheringTests
     }
 
     [Fact]
+    public void KuznechikCtr_CarriesIntoHigherCounterBytes()
+    {
+        var iv = Hex("000000000000000000000000000000ff");
+        var keyStream = new KuznechikCTR(iv, GostKey).Encrypt(new byte[32]);
+        Assert.Equal(new GostKuznechik(GostKey).Encrypt(Hex("00000000000000000000000000000100")), keyStream[16..]);
+    }
+
+    [Fact]
     public void KuznechikCmac_MatchesGost3413()
     {
         Assert.Equal(Hex("336f4d296059fbe3"), KuznechikCMAC.ComputeCmac(GostKey, GostPlain, 8));
