@@ -21,7 +21,6 @@ using PrinoFen.ViewModels.Configuration.IEC;
 using PrinoFen.ViewModels.Configuration.ImpulseSettings;
 using PrinoFen.ViewModels.Configuration.Indication;
 using PrinoFen.ViewModels.Configuration.Interfaces;
-using PrinoFen.ViewModels.Configuration.Notification;
 using PrinoFen.ViewModels.Configuration.Password;
 using PrinoFen.ViewModels.Configuration.PushSetup;
 using PrinoFen.ViewModels.Configuration.Resistance;

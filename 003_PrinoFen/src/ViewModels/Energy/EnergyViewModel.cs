@@ -17,7 +17,6 @@ using PrinoFen.Assets;
 using PrinoFen.Helpers;
 using PrinoFen.Managers;
 using PrinoFen.Managers.Services.Energy;
-using PrinoFen.ViewModels.Base;
 using PrinoFen.ViewModels.PassportInformation;
 
 

@@ -8,7 +8,6 @@ using PrinoFen.Managers.Services.EventProfiles;
 using PrinoFen.Routing;
 using PrinoFen.ViewModels.GroupOperations;
 using PrinoFen.ViewModels.PassportInformation;
-using PrinoFen.Views.ContentViews.EventProfiles;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

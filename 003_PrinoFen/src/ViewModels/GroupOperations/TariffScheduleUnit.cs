@@ -3,7 +3,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using Dlms.DriverSystem;
 using Dlms.InteractionLevel.DriverSystem.Services.Models.TariffSchedule;
 using PrinoFen.Assets;
-using PrinoFen.Assets.StringResourcesProviderAuxiliary;
 using PrinoFen.Helpers;
 using PrinoFen.Managers;
 using PrinoFen.Managers.Services.TariffSchedule;

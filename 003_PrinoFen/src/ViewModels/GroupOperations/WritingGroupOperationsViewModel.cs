@@ -5,7 +5,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Dlms.Client.DlmsObjectModels;
 using Dlms.DriverSystem;
-using Dlms.DriverSystem.Collections;
 using Dlms.DriverSystem.Manufacturers;
 using PrinoFen.Assets;
 using PrinoFen.Helpers;

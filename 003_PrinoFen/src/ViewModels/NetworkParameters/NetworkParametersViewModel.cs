@@ -7,7 +7,6 @@ using PrinoFen.Assets;
 using PrinoFen.Helpers;
 using PrinoFen.Managers;
 using PrinoFen.Managers.Services.NetworkParameters;
-using PrinoFen.Managers.ValueFormatting;
 using PrinoFen.Settings.AppPreferences;
 using PrinoFen.ViewModels.NetworkParameters.PowerGraph;
 using PrinoFen.ViewModels.PassportInformation;

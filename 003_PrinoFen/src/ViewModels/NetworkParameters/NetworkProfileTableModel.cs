@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using PrinoFen.Assets;
 using PrinoFen.Managers.Services.NetworkParameters;
-using PrinoFen.Managers.ValueFormatting;
 using PrinoFen.Settings.AppPreferences;
 using PrinoFen.ViewModels.PassportInformation;
 using System.Collections.Generic;

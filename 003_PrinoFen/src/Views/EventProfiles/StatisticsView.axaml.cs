@@ -8,13 +8,9 @@ using PrinoFen.Assets;
 using PrinoFen.Services;
 using Avalonia.Collections;
 using PrinoFen.ViewModels.EventProfiles;
-using SkiaSharp.Views.Desktop;
 using Avalonia.Data;
 using PrinoFen.ViewModels;
-using Gurux.DLMS.Objects;
 using PrinoFen.ViewModels.MeterRegister;
-using Org.BouncyCastle.Asn1.Tsp;
-using AvaloniaProgressRing;
 using PrinoFen.ViewModels.Alarms;
 
 namespace PrinoFen.Views.EventProfiles

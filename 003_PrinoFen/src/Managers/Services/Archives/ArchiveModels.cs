@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PrinoFen.Helpers.Attributes;
 
 namespace PrinoFen.Managers.Services.Archives;
 

@@ -1,12 +1,8 @@
 using Dlms.Client.DlmsObjectModels;
-using Dlms.Client.Protocol.ByteOperations;
 using Dlms.Client.Types.Date;
-using Dlms.DriverCollection.System;
 using Dlms.DriverSystem;
 using Dlms.InteractionLevel.DataTypes;
 using Dlms.InteractionLevel.Extensions;
-using Dlms.InteractionLevel.Models;
-using Dlms.InteractionLevel.Objects;
 using PrinoFen.Helpers;
 using PrinoFen.Managers.Services.NetworkParameters;
 using System;

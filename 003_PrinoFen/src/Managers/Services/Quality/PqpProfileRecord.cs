@@ -2,12 +2,9 @@ using System;
 using Dlms.Client.DlmsObjectModels;
 using Dlms.Client.Types.Date;
 using Dlms.InteractionLevel.DataTypes;
-using Dlms.InteractionLevel.DlmsAssociations;
-using Dlms.InteractionLevel.DlmsObjectModels.Classes.Dac;
 using Dlms.InteractionLevel.DlmsObjectModels.Converters.EventProfiles.ProfileItemConverters;
 using Dlms.InteractionLevel.DlmsObjectModels.Types;
 using Dlms.InteractionLevel.Extensions;
-using PrinoFen.Models.MetersTest;
 using System.Collections.Generic;
 
 namespace PrinoFen.Managers.Services.Quality;

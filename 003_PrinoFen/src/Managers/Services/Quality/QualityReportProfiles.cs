@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Dlms.InteractionLevel.DataTypes;
 using Dlms.InteractionLevel.DlmsObjectModels;
-using Dlms.InteractionLevel.DlmsObjectModels.Classes.StandardAssociationLogicalName;
 using Dlms.InteractionLevel.DlmsObjectModels.Converters.EventProfiles.ProfileItemConverters;
 using Dlms.InteractionLevel.Extensions;
-using PrinoFen.Models.MetersTest;
 using System.Linq;
 using Dlms.Client.DlmsObjectModels;
 using Dlms.InteractionLevel.DlmsObjectModels.Types;

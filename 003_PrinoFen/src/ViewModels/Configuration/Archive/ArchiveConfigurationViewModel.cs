@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using PrinoFen.ViewModels.Profiles;
 
 namespace PrinoFen.ViewModels.Configuration.Archive
 {

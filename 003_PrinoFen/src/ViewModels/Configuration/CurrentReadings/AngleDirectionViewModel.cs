@@ -1,13 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
-using Dlms.ApplicationLayer.ApduProcessing.Responses.AcseResponses;
-using Dlms.ClientLayer;
 using Dlms.DriverSystem;
 using Dlms.InteractionLevel.DriverSystem.Services.Models.СurrentReadings;
-using Dlms.ModelClientManager;
-using Dlms.Session;
-using PrinoFen.Assets.StringTable.СurrentReadings;
-using PrinoFen.Controls.Dialogs.Services;
 using PrinoFen.Managers;
 using PrinoFen.Managers.Services.Configuration.СurrentReadings;
 using System.Threading.Tasks;

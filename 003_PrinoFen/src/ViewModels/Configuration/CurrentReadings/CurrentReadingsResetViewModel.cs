@@ -1,9 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using Dlms.ApplicationLayer.ApduProcessing.Responses.AcseResponses;
-using Dlms.ClientLayer;
 using Dlms.DriverSystem;
-using Dlms.ModelClientManager;
-using Dlms.Session;
 using PrinoFen.Managers;
 using PrinoFen.Managers.Services.Configuration.CurrentReadings;
 

@@ -3,7 +3,6 @@ using Dlms.InteractionLevel.DriverSystem.Services.Models;
 using PrinoFen.ViewModels.Shared;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using static PrinoFen.ViewModels.ObservableEnumValuesCompilation;
 
 namespace PrinoFen.ViewModels.Configuration.Interfaces;
 

@@ -8,7 +8,6 @@ using Dlms.DriverSystem;
 using PrinoFen.Assets;
 using PrinoFen.Managers;
 using PrinoFen.Managers.Services.Configuration.Time;
-using PrinoFen.Pages.Configuration.Time;
 using PrinoFen.ViewModels.Shared;
 using Timer = System.Timers.Timer;
 

@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using PrinoFen.Managers;
 using PrinoFen.Managers.Services.Configuration.UserData;
-using PrinoFen.ViewModels.Base;
 
 namespace PrinoFen.ViewModels.Configuration.UserData;
 

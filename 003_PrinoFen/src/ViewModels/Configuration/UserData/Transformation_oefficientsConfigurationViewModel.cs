@@ -5,7 +5,6 @@ using Dlms.InteractionLevel.DataTypes;
 using Dlms.InteractionLevel.DriverSystem.Services.Models;
 using PrinoFen.Managers;
 using PrinoFen.Managers.Services.Configuration.UserData;
-using PrinoFen.ViewModels.Base;
 using PrinoFen.ViewModels.Shared;
 
 namespace PrinoFen.ViewModels.Configuration.UserData;

@@ -1,4 +1,3 @@
-using PrinoFen.ViewModels.Base;
 
 namespace PrinoFen.ViewModels.Configuration.UserData;
 

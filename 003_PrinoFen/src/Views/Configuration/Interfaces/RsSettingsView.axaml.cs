@@ -4,7 +4,6 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Collections;
 using PrinoFen.Assets;
 using Avalonia;
-using NetSparkleUpdater;
 
 namespace PrinoFen.Views.Configuration.Interfaces
 {

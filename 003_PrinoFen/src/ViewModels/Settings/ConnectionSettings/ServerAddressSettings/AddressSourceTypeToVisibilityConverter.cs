@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
-using PrinoFen.Resources;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
