@@ -98,7 +98,7 @@ public class HdlcTests
 
         var last = protocol.ParseResponse(session, Received("7E A0 0F 61 02 21 32 2C 05 09 03 41 42 43 3A A1 7E"), more);
         var get = Assert.IsType<GetResponseNormal>(last);
-        Assert.Equal("ABC"u8.ToArray(), (byte[])get.ResponseObject.Value);
+        Assert.Equal("ABC"u8.ToArray(), Assert.IsType<byte[]>(get.ResponseObject.Value));
     }
 
     [Fact]

@@ -69,7 +69,7 @@ public class RequestTests
         var response = Assert.IsType<GetResponseNormal>(AbstractGetResponse.Parse(Reply("01 C1 00 09 03 4E 4D 45")));
         Assert.Equal(ErrorCode.Ok, response.Error);
         Assert.Equal(DlmsDataType.OctetString, response.ResponseObject.DataType);
-        Assert.Equal("NME"u8.ToArray(), (byte[])response.ResponseObject.Value);
+        Assert.Equal("NME"u8.ToArray(), Assert.IsType<byte[]>(response.ResponseObject.Value));
     }
 
     [Fact]
@@ -111,7 +111,7 @@ public class RequestTests
     {
         var response = new ActionResponse(Reply("01 C1 00 01 00 09 02 AA BB"));
         Assert.True(response.HasData);
-        Assert.Equal(Hex("AA BB"), (byte[])response.ResponseObject.Value);
+        Assert.Equal(Hex("AA BB"), Assert.IsType<byte[]>(response.ResponseObject.Value));
     }
 
     [Fact]
