@@ -1379,6 +1379,12 @@ namespace PrinoFen.Assets {
             }
         }
         
+        public static string HarmonicGraphName {
+            get {
+                return ResourceManager.GetString("HarmonicGraphName", resourceCulture);
+            }
+        }
+        
         public static string HarmonicsGost {
             get {
                 return ResourceManager.GetString("HarmonicsGost", resourceCulture);

@@ -54,6 +54,20 @@ public partial class ArchiveChartModel : ObservableObject
 
 	public SpodesObject EventProfileObject { get; }
 
+	public ArchiveChartModel(SpodesObject eventProfileObject)
+	{
+		EventProfileObject = eventProfileObject;
+		ScrollableAxes = [new Axis()];
+		InvisibleX = [new Axis { IsVisible = false }];
+		InvisibleY = [new Axis { IsVisible = false }];
+		Margin = new LiveChartsCore.Measure.Margin(50, LiveChartsCore.Measure.Margin.Auto, 20, LiveChartsCore.Measure.Margin.Auto);
+		Thumbs = [new RectangularSection { Fill = new SolidColorPaint(new SKColor(128, 128, 128, 60)) }];
+		_series = [];
+		_yAxes = [];
+		_scrollbarSeries = [];
+		_units = [];
+	}
+
 	public void Update(ArchiveModel model)
 	{
 		var units = new List<ArchiveChartUnit>();

@@ -79,6 +79,46 @@ namespace PrinoFen.ViewModels.EventProfiles
 
         }
 
+        /// <summary>
+        /// Rebuilds the chart from the events: one Y row per event profile, in order of first
+        /// appearance, and one point per event. The X range is reset to show all events.
+        /// </summary>
+        public void Update(IEnumerable<EventItemModel> items)
+        {
+            var events = items.ToList();
+            _titles = events
+                .GroupBy(item => item.EventProfile)
+                .ToDictionary(group => group.Key, group => group.First().EventProfileTitle);
+            _availabeEventProfiles = _titles.Keys.ToArray();
+            _lastSelected = null;
+
+            Axis xaxe = XAxes.First();
+            xaxe.MinLimit = null;
+            xaxe.MaxLimit = null;
+
+            YAxes = [new Axis
+            {
+                Labeler = LabelerY,
+                MinStep = 1,
+                ForceStepToMin = true,
+                MinLimit = -0.5,
+                MaxLimit = _availabeEventProfiles.Length - 0.5,
+                SeparatorsPaint = new SolidColorPaint(SKColors.LightGray)
+            }];
+
+            Series = [new ScatterSeries<EventItemModel>
+            {
+                Values = events,
+                Mapping = Map,
+                GeometrySize = 8,
+                XToolTipLabelFormatter = XTooltip,
+                YToolTipLabelFormatter = TooltipFormater
+            }];
+
+            // Each profile row gets a fixed band, plus room for the X axis labels.
+            Height = 60 + 30 * _availabeEventProfiles.Length;
+        }
+
         private static string LabelerX(DateTime dateTime)
         {
             return dateTime.ToString("d/M/yy HH:mm:ss");

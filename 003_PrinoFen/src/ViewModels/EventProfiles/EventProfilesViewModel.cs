@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using Dlms.InteractionLevel.Extensions;
+using Avalonia.Platform.Storage;
 using PrinoFen.Assets;
 using PrinoFen.Helpers;
 using PrinoFen.Managers;

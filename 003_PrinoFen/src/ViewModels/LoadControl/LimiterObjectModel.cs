@@ -28,7 +28,7 @@ namespace PrinoFen.ViewModels.LoadControl
         /// <summary>
         /// No write checkbox is shown for this value.
         /// </summary>
-        public ObservableMeterValueBool IsActive { get; set; } = new ObservableMeterValueBool() { ShowWriteCheckbox = false };
+        public ObservableMeterValueBool IsActive { get; set; } = new ObservableMeterValueBool() { IsSelectable = false };
 
         public void Init(LimiterSettings modelFromDevice)
         {

@@ -15,6 +15,7 @@ using PrinoFen.Routing;
 using PrinoFen.ViewModels.Notification;
 using PrinoFen.ViewModels.Service;
 using PrinoFen.ViewModels.Settings.ConnectionSettings;
+using Avalonia.Collections;
 using Avalonia.Threading;
 
 namespace PrinoFen.ViewModels.MainView;
@@ -71,7 +72,7 @@ public partial class MainViewModel : ViewModelBase
     [ObservableProperty]
     private ObservableCollection<LogMessage> _selectedMessages = new();
 
-    public ObservableCollection<LogMessage> LogMessages { get; } = new();
+    public AvaloniaList<LogMessage> LogMessages { get; } = new();
 
     private const int _maxLogSize = 1000;
 

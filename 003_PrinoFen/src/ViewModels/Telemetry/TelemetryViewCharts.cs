@@ -59,6 +59,44 @@ public partial class TelemetryViewCharts : ObservableObject
 
     #endregion
     
+    public TelemetryViewCharts()
+    {
+        // Each series plots its bound collection, so the points added to the collections appear
+        // in the charts.
+        InitSeries(_uaSeries, ChartValuesVoltageA, StringResources.TelemetryLineSeriesUaTitle);
+        InitSeries(_ubSeries, ChartValuesVoltageB, StringResources.TelemetryLineSeriesUbTitle);
+        InitSeries(_ucSeries, ChartValuesVoltageC, StringResources.TelemetryLineSeriesUcTitle);
+        InitSeries(_iaSeries, ChartValuesAmperageA, StringResources.TelemetryLineSeriesIaTitle);
+        InitSeries(_ibSeries, ChartValuesAmperageB, StringResources.TelemetryLineSeriesIbTitle);
+        InitSeries(_icSeries, ChartValuesAmperageC, StringResources.TelemetryLineSeriesIcTitle);
+        InitSeries(_activePowerSeries, ChartValuesActivePower, StringResources.TelemetryLineSeriesPTitle);
+        InitSeries(_reactivePowerSeries, ChartValuesReactivePower, StringResources.TelemetryLineSeriesQTitle);
+        InitSeries(_fullPowerSeries, ChartValuesPower, StringResources.TelemetryLineSeriesSTitle);
+        InitSeries(_cosValueSeries, ChartValuesCos, StringResources.TelemetryLineSeriesCosTitle);
+
+        VoltageSeries = [_uaSeries, _ubSeries, _ucSeries];
+        AmperageSeries = [_iaSeries, _ibSeries, _icSeries];
+        PowerSeries = [_activePowerSeries, _reactivePowerSeries, _fullPowerSeries];
+        CosSeries = [_cosValueSeries];
+
+        YVoltageAxes = [new Axis()];
+        YAmperageAxes = [new Axis()];
+        YPowerAxes = [new Axis()];
+        YCosAxes = [new Axis()];
+
+        VoltageASeriesVisibility = VoltageBSeriesVisibility = VoltageCSeriesVisibility = true;
+        AmperageASeriesVisibility = AmperageBSeriesVisibility = AmperageCSeriesVisibility = true;
+        ActivePowerSeriesVisibility = ReactivePowerSeriesVisibility = PowerVisibility = CosVisibility = true;
+    }
+
+    private static void InitSeries(LineSeries<MeasureModel> series, ObservableCollection<MeasureModel> values, string name)
+    {
+        series.Values = values;
+        series.Name = name;
+        series.GeometrySize = 0;
+        series.Fill = null;
+    }
+
     #region Charts Collections
 
     public ObservableCollection<MeasureModel> ChartValuesVoltageA { get; } = new();

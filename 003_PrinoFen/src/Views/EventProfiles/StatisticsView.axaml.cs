@@ -5,13 +5,10 @@ using Microsoft.Extensions.DependencyInjection;
 using Avalonia.Layout;
 using Avalonia.Media;
 using PrinoFen.Assets;
-using PrinoFen.Services;
 using Avalonia.Collections;
 using PrinoFen.ViewModels.EventProfiles;
 using Avalonia.Data;
 using PrinoFen.ViewModels;
-using PrinoFen.ViewModels.MeterRegister;
-using PrinoFen.ViewModels.Alarms;
 
 namespace PrinoFen.Views.EventProfiles
 {

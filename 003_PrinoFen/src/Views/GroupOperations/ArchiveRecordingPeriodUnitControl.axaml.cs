@@ -6,7 +6,7 @@ public partial class ArchiveRecordingPeriodUnitControl : UserControl
 {
     public ArchiveRecordingPeriodUnitControl()
     {
-        // Loads the markup, whose bindings expect an ArchiveRecordingPeriodUnitViewModel as
+        // Loads the markup, whose bindings expect an ArchiveRecordingPeriodUnit as
         // DataContext.
         this.InitializeComponent();
     }

@@ -6,7 +6,7 @@ public partial class ClockSetupUnitControl : UserControl
 {
     public ClockSetupUnitControl()
     {
-        // Loads the markup, whose bindings expect a ClockSetupUnitViewModel as DataContext.
+        // Loads the markup, whose bindings expect a ClockSetupUnit as DataContext.
         this.InitializeComponent();
     }
 }

@@ -6,7 +6,7 @@ public partial class EthernetSettingsUnitControl : UserControl
 {
     public EthernetSettingsUnitControl()
     {
-        // Builds the row from its AXAML; compiled bindings need an EthernetSettingsUnitViewModel
+        // Builds the row from its AXAML; compiled bindings need an EthernetSettingsUnit
         // DataContext.
         InitializeComponent();
     }

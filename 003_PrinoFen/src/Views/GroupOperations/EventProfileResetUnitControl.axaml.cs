@@ -6,7 +6,7 @@ public partial class EventProfileResetUnitControl : UserControl
 {
     public EventProfileResetUnitControl()
     {
-        // Builds the row from its AXAML; compiled bindings need an EventProfileResetUnitViewModel
+        // Builds the row from its AXAML; compiled bindings need an EventProfileResetUnit
         // DataContext.
         InitializeComponent();
     }

@@ -9,7 +9,7 @@ public partial class GsmSettingsUnitControl : UserControl
 {
     public GsmSettingsUnitControl()
     {
-        // Builds the row from XAML; compiled bindings expect a GsmSettingsUnitViewModel
+        // Builds the row from XAML; compiled bindings expect a GsmSettingsUnit
         // DataContext.
         InitializeComponent();
     }

@@ -10,7 +10,7 @@ namespace PrinoFen.Views.GroupOperations
     public partial class OptoportSettingsUnitControl : UserControl
     {
         /// <summary>
-        /// Compiled bindings expect an OptoportSettingsUnitViewModel as DataContext, which this
+        /// Compiled bindings expect an OptoportSettingsUnit as DataContext, which this
         /// control never sets itself.
         /// </summary>
         public OptoportSettingsUnitControl()

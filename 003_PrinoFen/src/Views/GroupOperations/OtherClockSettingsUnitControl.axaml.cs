@@ -8,7 +8,7 @@ namespace PrinoFen.Views.GroupOperations
     public partial class OtherClockSettingsUnitControl : UserControl
     {
         /// <summary>
-        /// Compiled bindings expect an OtherClockSettingsUnitViewModel as DataContext, which this
+        /// Compiled bindings expect an OtherClockSettingsUnit as DataContext, which this
         /// control never sets itself.
         /// </summary>
         public OtherClockSettingsUnitControl()

@@ -51,7 +51,7 @@ public partial class NetworkParametersView : UserControl
         var size = new PixelSize((int)MainView.Bounds.Width, (int)height);
         var viewPort = new Avalonia.Size(MainView.Bounds.Width, height);
         // At 96 DPI one pixel equals one layout unit, so the pixel size and the viewport agree.
-        Vector dpi = new Vector(96, 96);
+        Avalonia.Vector dpi = new Avalonia.Vector(96, 96);
         using RenderTargetBitmap bitmap = new RenderTargetBitmap(size, dpi);
 
         // Lays MainView out at the enlarged size before rendering. Otherwise the render uses the

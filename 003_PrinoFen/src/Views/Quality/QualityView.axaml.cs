@@ -2,8 +2,6 @@ using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using PrinoFen.Assets;
-using PrinoFen.Interfaces;
-using PrinoFen.Models.Devices;
 using PrinoFen.ViewModels.Quality;
 
 namespace PrinoFen.Views.Quality;

@@ -11,7 +11,7 @@ namespace PrinoFen.Views.Shared
     /// Has no properties of its own; markup binds Password, ShowPassword, BorderBrush from
     /// DataContext.
     /// </summary>
-    public class CustomPasswordBox : UserControl
+    public partial class CustomPasswordBox : UserControl
     {
         public CustomPasswordBox()
         {

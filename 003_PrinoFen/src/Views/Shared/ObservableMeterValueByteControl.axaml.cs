@@ -1,5 +1,4 @@
 using Avalonia.Controls;
-using PrinoFen.ViewModels.MainWindow;
 
 namespace PrinoFen.Views.Shared;
 

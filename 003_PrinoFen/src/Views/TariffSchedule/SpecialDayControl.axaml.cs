@@ -1,9 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
-using PrinoFen.ModelViews;
-using PrinoFen.ModelViews.TariffSchedule;
-using PrinoFen.Plugin.Actaris.ModelViews.General;
 
 namespace PrinoFen.Views.TariffSchedule;
 

@@ -41,8 +41,9 @@ public static class ArchiveStatusHelper
         var result = new StringBuilder();
         foreach (Enum value in Enum.GetValues(typeof(ArchiveStatus)))
         {
-            // Any member whose bits are all present is listed, combined members included.
-            if (status.Value.HasFlag(value))
+            // Any member whose bits are all present is listed, combined members included; Ok has
+            // no bits and is skipped.
+            if ((ArchiveStatus)value != ArchiveStatus.Ok && status.Value.HasFlag(value))
             {
                 result.Append(((ArchiveStatus)value).GetOneValueDescription());
                 result.Append(';');

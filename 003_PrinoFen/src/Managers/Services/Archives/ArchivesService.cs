@@ -1,6 +1,7 @@
 using Dlms.Client.DlmsObjectModels;
 using Dlms.Client.Types.Date;
 using Dlms.DriverSystem;
+using ArchiveSettings = Dlms.DriverSystem.ArchiveSettings;
 using Dlms.InteractionLevel.DataTypes;
 using Dlms.InteractionLevel.Extensions;
 using PrinoFen.Helpers;

@@ -1,5 +1,6 @@
 using Dlms.Client.DlmsObjectModels;
 using Dlms.DriverSystem;
+using ArchiveSettings = Dlms.DriverSystem.ArchiveSettings;
 using Dlms.InteractionLevel.DlmsObjectModels;
 using Dlms.InteractionLevel.DlmsObjectModels.Objects;
 using Dlms.InteractionLevel.Extensions;

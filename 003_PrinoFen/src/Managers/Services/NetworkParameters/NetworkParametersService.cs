@@ -5,6 +5,7 @@ using Dlms.InteractionLevel.Extensions;
 using PrinoFen.Assets;
 using PrinoFen.Helpers;
 using PrinoFen.Settings.AppPreferences;
+using Dlms.Client.Types.Date;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

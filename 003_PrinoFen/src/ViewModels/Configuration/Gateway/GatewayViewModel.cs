@@ -16,7 +16,7 @@ namespace PrinoFen.ViewModels.Configuration.Gateway
 	{
 		public GatewayViewModel()
 		{
-			// Starts on the last entry (eMBUS_Hdlc) until a read from the meter replaces it.
+			// Starts on the last entry (EthernetGsm) until a read from the meter replaces it.
 			SelectedGatewayType = GatewayTypes.Last();
 		}
 
@@ -31,13 +31,14 @@ namespace PrinoFen.ViewModels.Configuration.Gateway
 		public ObservableMeterValueUInt GatewayTimeout { get; set; } = new ObservableMeterValueUInt();
 		[ObservableProperty] private GatewayTypeComboboxItem _selectedGatewayType;
 		[ObservableProperty] private string _gatewayStatus = string.Empty;
-		public List<GatewayTypeComboboxItem> GatewayTypes { get; } = new List<GatewayTypeComboboxItem>(5)
+		public List<GatewayTypeComboboxItem> GatewayTypes { get; } = new List<GatewayTypeComboboxItem>(6)
 		{
-			new GatewayTypeComboboxItem(GatewayType.ePPP),
-			new GatewayTypeComboboxItem(GatewayType.Ethernet),
-			new GatewayTypeComboboxItem(GatewayType.ModemGateway),
-			new GatewayTypeComboboxItem(GatewayType.PLC_Hdlc),
-			new GatewayTypeComboboxItem(GatewayType.eMBUS_Hdlc),
+			new GatewayTypeComboboxItem(GatewayType.Deactivated),
+			new GatewayTypeComboboxItem(GatewayType.EthernetRsOne),
+			new GatewayTypeComboboxItem(GatewayType.EthernetRsTwo),
+			new GatewayTypeComboboxItem(GatewayType.GsmRsOne),
+			new GatewayTypeComboboxItem(GatewayType.GsmRsTwo),
+			new GatewayTypeComboboxItem(GatewayType.EthernetGsm),
 		};
 		public static Dictionary<GatewayConnectionStatus, string> ProtocolManagerProtocolDescription = new Dictionary<GatewayConnectionStatus, string>()
 		{

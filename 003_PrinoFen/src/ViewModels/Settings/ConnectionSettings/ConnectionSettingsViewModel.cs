@@ -135,7 +135,7 @@ public class ConnectionSettingsViewModel : PageModelBase
         StrongReferenceMessenger.Default.Send(new HideInterfaceWaitOverlay());
             
         new Task(async () => 
-            { await Connect(_lastDlmsWaitableInterface); })
+            { await Connect((IDlmsLinkInterface)_lastDlmsWaitableInterface); })
             .Start();
     }
 

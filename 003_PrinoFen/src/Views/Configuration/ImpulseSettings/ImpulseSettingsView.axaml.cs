@@ -7,7 +7,7 @@ using PrinoFen.ViewModels.Configuration.ImpulseSettings;
 
 namespace PrinoFen.Views.Configuration.ImpulseSettings;
 
-public class ImpulseSettingsView : UserControl
+public partial class ImpulseSettingsView : UserControl
 {
     public ImpulseSettingsView()
     {

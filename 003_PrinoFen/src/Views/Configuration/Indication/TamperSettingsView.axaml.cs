@@ -8,7 +8,7 @@ using PrinoFen.ViewModels.Configuration.Indication;
 
 namespace PrinoFen.Views.Configuration.Indication;
 
-public class TamperSettingsView : UserControl
+public partial class TamperSettingsView : UserControl
 {
     public TamperSettingsView()
     {

@@ -2,7 +2,6 @@ using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
 using CommunityToolkit.Mvvm.Messaging;
 using PrinoFen.Assets;
-using PrinoFen.Shared;
 
 namespace PrinoFen.Views.Configuration.Interfaces
 {

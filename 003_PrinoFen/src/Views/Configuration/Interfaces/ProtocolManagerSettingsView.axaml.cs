@@ -2,7 +2,6 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Media;
 using PrinoFen.Assets;
-using PrinoFen.Models.HardwareInterfaces;
 
 namespace PrinoFen.Views.Configuration.Interfaces;
 

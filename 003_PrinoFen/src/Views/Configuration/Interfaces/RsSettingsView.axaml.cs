@@ -10,7 +10,7 @@ namespace PrinoFen.Views.Configuration.Interfaces
     /// <summary>
     /// Bindings are uncompiled, so misnamed DataContext members surface only at runtime.
     /// </summary>
-    public class RsSettingsView : UserControl
+    public partial class RsSettingsView : UserControl
     {
         public RsSettingsView()
         {

@@ -4,22 +4,11 @@ using Avalonia.Markup.Xaml;
 
 namespace PrinoFen.Views.Configuration.Password
 {
-    public class PasswordConfigurationView : UserControl
+    public partial class PasswordConfigurationView : UserControl
     {
         public PasswordConfigurationView()
         {
             this.InitializeComponent();
-        }
-
-        /// <summary>
-        /// Passing false skips loading the XAML, so no child controls get created.
-        /// </summary>
-        public void InitializeComponent(bool loadXaml = true)
-        {
-            if (loadXaml)
-            {
-                AvaloniaXamlLoader.Load(this);
-            }
         }
     }
 }

@@ -5,20 +5,10 @@ using Avalonia.Markup.Xaml;
 
 namespace PrinoFen.Views.Configuration.Time;
 
-public class TimeConfigurationView : UserControl
+public partial class TimeConfigurationView : UserControl
 {
     public TimeConfigurationView()
     {
         InitializeComponent();
-    }
-
-    [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.2.8.0")]
-    [ExcludeFromCodeCoverage]
-    public void InitializeComponent(bool loadXaml = true)
-    {
-        if (loadXaml)
-        {
-            AvaloniaXamlLoader.Load(this);
-        }
     }
 }

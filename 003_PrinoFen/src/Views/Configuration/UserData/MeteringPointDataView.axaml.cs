@@ -1,6 +1,5 @@
 using Avalonia.Controls;
 using PrinoFen.Assets;
-using PrinoFen.Ui;
 using PrinoFen.ViewModels;
 using PrinoFen.ViewModels.Configuration;
 using PrinoFen.ViewModels.Configuration.UserData;

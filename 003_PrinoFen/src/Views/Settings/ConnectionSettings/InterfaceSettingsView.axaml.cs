@@ -5,7 +5,7 @@ namespace PrinoFen.Views.Settings.ConnectionSettings;
 public partial class InterfaceSettingsView : UserControl
 {
     /// <summary>
-    /// Needs an InterfaceSettingsViewModel as DataContext; the XAML's compiled bindings assume it.
+    /// Needs an InterfaceSettingsModel as DataContext; the XAML's compiled bindings assume it.
     /// </summary>
     public InterfaceSettingsView()
     {

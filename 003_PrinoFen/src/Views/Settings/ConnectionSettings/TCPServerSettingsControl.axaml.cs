@@ -6,7 +6,7 @@ public partial class TCPServerSettingsControl : UserControl
 {
     public TCPServerSettingsControl()
     {
-        // Loads the XAML; its Port field expects a TCPServerSettingsViewModel DataContext.
+        // Loads the XAML; its Port field expects a TCPServerSettingsModel DataContext.
         InitializeComponent();
     }
 }

@@ -20,24 +20,24 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
             };
 
 
-            var onOffRecords = onOffJournal.Where(g => g.Event == OnOffProfileEvent.MeterOn || g.Event == OnOffProfileEvent.MeterOff);
+            var onOffRecords = onOffJournal.Where(g => g.Event == OnOffProfileEvent.PowerOn || g.Event == OnOffProfileEvent.PowerOff);
             var qualityRecords = qualityJournal.Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime &&
                                             unit.Timestamp.ToSystemDateTime() <= endTime);
 
             foreach (var onOffItem in onOffRecords.ToArray())
             {
-                if (onOffItem.Event == OnOffProfileEvent.MeterOff)
+                if (onOffItem.Event == OnOffProfileEvent.PowerOff)
                 {
                     result.Add(new DateModel(onOffItem.Timestamp.ToSystemDateTime(), 0));
                 }
             }
 
-            foreach (var item in qualityRecords.Where(unit => unit.Event == StemNetworkQualityProfileEvent.MeterOn ||
-                                            unit.Event == StemNetworkQualityProfileEvent.DataRead))
+            foreach (var item in qualityRecords.Where(unit => unit.Event == StemNetworkQualityProfileEvent.VoltageDeviationStart ||
+                                            unit.Event == StemNetworkQualityProfileEvent.VoltageDeviationReturn))
             {
-                // MeterOn entries from the quality journal plot at 10 and data reads at 0.
+                // Deviation starts from the quality journal plot at 10 and returns at 0.
                 result.Add(new DateModel(item.Timestamp.ToSystemDateTime(),
-                                            item.Event == StemNetworkQualityProfileEvent.DataRead ? 0 : 10));
+                                            item.Event == StemNetworkQualityProfileEvent.VoltageDeviationReturn ? 0 : 10));
             }
 
             result.Add(new DateModel(endTime, 0));

@@ -22,8 +22,8 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
                 new DateModel(endTime, baseVoltage)
             };
 
-            result.AddRange(journal.Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime && unit.Event == VoltageProfileEvent.StartOfDipsOvervoltages)
-                        .SelectMany(stemUnit =>
+            result.AddRange(journal.Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime && unit.Event == VoltageProfileEvent.Dip)
+                        .SelectMany<VoltageProfileItem, DateModel>(stemUnit =>
                         {
                             // Entries missing duration or depth give no points rather than
                             // failing.
@@ -42,8 +42,8 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
                             return res;
                         }));//dip
 
-            result.AddRange(journal.Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime && unit.Event == VoltageProfileEvent.StartOfSurgesOvervoltages)
-                        .SelectMany(stemUnit =>
+            result.AddRange(journal.Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime && unit.Event == VoltageProfileEvent.Overstrain)
+                        .SelectMany<VoltageProfileItem, DateModel>(stemUnit =>
                         {
                             // Surge entries use the same duration and depth fields as dips.
                             if (stemUnit.DurationOfDipOvervoltage == null || stemUnit.DepthOfDipOvervoltage == null)

@@ -79,7 +79,7 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
         }
         public string[][] ToEvents()
         {
-            var result = _profile.Where(unit => unit.Event == VoltageProfileEvent.StartOfDipsOvervoltages && unit.Timestamp.ToSystemDateTime() >= StartTime && unit.Timestamp.ToSystemDateTime() <= EndTime).ToList();
+            var result = _profile.Where(unit => unit.Event == VoltageProfileEvent.Dip && unit.Timestamp.ToSystemDateTime() >= StartTime && unit.Timestamp.ToSystemDateTime() <= EndTime).ToList();
             int j = 0;
             // The array is sized for every dip in the period, but entries without a duration are
             // skipped and leave null slots at the end.
@@ -110,7 +110,7 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
         private Dictionary<DipValue, Dictionary<DipPeriodValue, int>> CreateTable(List<VoltageProfileItem> journal, double baseVoltage, DateTime StartTime, DateTime EndTime)
         {
             Dictionary<DipValue, Dictionary<DipPeriodValue, int>> result = new();
-            foreach (var unit in journal.Where(unit => unit.Event == VoltageProfileEvent.StartOfDipsOvervoltages && unit.Timestamp.ToSystemDateTime() >= StartTime && unit.Timestamp.ToSystemDateTime() <= EndTime).ToList())
+            foreach (var unit in journal.Where(unit => unit.Event == VoltageProfileEvent.Dip && unit.Timestamp.ToSystemDateTime() >= StartTime && unit.Timestamp.ToSystemDateTime() <= EndTime).ToList())
             {
                 if (unit.DurationOfDipOvervoltage .HasValue && unit.DepthOfDipOvervoltage is not null)
                 {

@@ -22,30 +22,30 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
             var models = new List<DateModel>();
 
             // The period bounds are inclusive at both ends.
-            foreach (var group in qualityJournal.Where(group => group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.FrequencyUnder49 
-                    || group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.FrequencyUnder49Exit).Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
+            foreach (var group in qualityJournal.Where(group => group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.ReturnAfterFrequencyDeviationZeroPointTwo 
+                    || group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.ReturnAfterFrequencyDeviationZeroPointFour).Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
             {
                 models.Add(new DateModel(group.Timestamp.ToSystemDateTime(), 0));
             }
-            foreach (var group in qualityJournal.Where(group => group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.FrequencyOver51).Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
+            foreach (var group in qualityJournal.Where(group => group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.FrequencyIncreaseOfMoreThanZeroPointFour).Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
             {
                 models.Add(new DateModel(group.Timestamp.ToSystemDateTime(), 0.4));
             }
-            foreach (var group in qualityJournal.Where(group => group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.FrequencyOver51Exit).Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
+            foreach (var group in qualityJournal.Where(group => group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.FrequencyIncreaseOfMoreThanZeroPointTwo).Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
             {
                 models.Add(new DateModel(group.Timestamp.ToSystemDateTime(), 0.2));
             }
-            foreach (var group in qualityJournal.Where(group => group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.FrequencyOver52).Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
+            foreach (var group in qualityJournal.Where(group => group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.FrequencyReductionOfMoreThanZeroPointFour).Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
             {
                 models.Add(new DateModel(group.Timestamp.ToSystemDateTime(), -0.4));
             }
-            foreach (var group in qualityJournal.Where(group => group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.FrequencyOver52Exit).Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
+            foreach (var group in qualityJournal.Where(group => group.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.StemNetworkQualityProfileEvent.FrequencyReductionOfMoreThanZeroPointTwo).Where(unit => unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
             {
                 models.Add(new DateModel(group.Timestamp.ToSystemDateTime(), -0.2));
             }
 
-            // Power-off events are charted at level 0, the same as the FrequencyUnder49 events.
-            foreach (var group in onOffJournal.Where(unit => unit.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.OnOffProfileEvent.Off && unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
+            // Power-off events are charted at level 0, the same as the return events.
+            foreach (var group in onOffJournal.Where(unit => unit.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.OnOffProfileEvent.PowerOff && unit.Timestamp.ToSystemDateTime() >= startTime && unit.Timestamp.ToSystemDateTime() <= endTime))
             {
                 models.Add(new DateModel(group.Timestamp.ToSystemDateTime(), 0));
             }

@@ -27,7 +27,7 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
             // match the events counted in the summary.
             var profile = _profile.Where(
                     unit => unit.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.VoltageProfileEvent
-                        .PositiveVoltageDeviationWithDurationMoreThanU &&
+                        .Overstrain &&
                         unit.Timestamp.ToSystemDateTime() >= StartTime &&
                         unit.Timestamp.ToSystemDateTime() <= EndTime)
                      .ToList();
@@ -131,7 +131,7 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
             var result = new Dictionary<OverstarinValue, Dictionary<OverstrainPeriodValue, int>>();
             foreach (var item in journal.Where(
                     unit => unit.Event == Dlms.InteractionLevel.DlmsObjectModels.Enums.EventProfiles.VoltageProfileEvent
-                        .PositiveVoltageDeviationWithDurationMoreThanU &&
+                        .Overstrain &&
                         unit.Timestamp.ToSystemDateTime() >= StartTime &&
                         unit.Timestamp.ToSystemDateTime() <= EndTime))
             {

@@ -39,7 +39,7 @@ namespace PrinoFen.ViewModels.Settings.ConnectionSettings.ServerAddressSettings
             AddressSettings.Init();
         }
 
-        public AddressSourceTypeComboboxItem SelectedAddressSourceType 
+        public AddressSourceTypeComboboxItem SelectedAddressSource 
         {
             get => _selectedAddressSourceType;
             set

@@ -1,0 +1,6 @@
+namespace PrinoFen.Settings.ConnectionSettings;
+
+public class OptoSettingsDto
+{
+    public string? SelectedPort { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace PrinoFen.Settings.ConnectionSettings;
+
+public class SerialSettingsDto
+{
+    public string? Serial { get; set; }
+}

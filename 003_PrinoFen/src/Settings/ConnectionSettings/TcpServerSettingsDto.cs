@@ -1,0 +1,6 @@
+namespace PrinoFen.Settings.ConnectionSettings;
+
+public class TcpServerSettingsDto
+{
+    public int? Port { get; set; }
+}

@@ -1,0 +1,3 @@
+namespace PrinoFen.ViewModels.Shared;
+
+public record EthernetModeComboboxItem(byte Mode, string Name);

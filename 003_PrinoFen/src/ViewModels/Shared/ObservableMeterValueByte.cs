@@ -1,0 +1,5 @@
+namespace PrinoFen.ViewModels.Shared;
+
+public class ObservableMeterValueByte : ObservableMeterValue<byte>
+{
+}

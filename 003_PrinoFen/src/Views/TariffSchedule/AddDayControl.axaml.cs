@@ -1,0 +1,11 @@
+using Avalonia.Controls;
+
+namespace PrinoFen.Views.TariffSchedule;
+
+public partial class AddDayControl : UserControl
+{
+    public AddDayControl()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,11 @@
+using Avalonia.Controls;
+
+namespace PrinoFen.Views.TariffSchedule;
+
+public partial class AddWeekControl : UserControl
+{
+    public AddWeekControl()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,11 @@
+using Avalonia.Controls;
+
+namespace PrinoFen.Views.TariffSchedule;
+
+public partial class CalendarControl : UserControl
+{
+    public CalendarControl()
+    {
+        InitializeComponent();
+    }
+}
