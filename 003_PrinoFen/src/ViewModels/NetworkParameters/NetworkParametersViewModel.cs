@@ -23,7 +23,7 @@ public partial class NetworkParametersViewModel : PageModelBase
     /// <summary>
     /// Модель данных для таблицы мощностей
     /// </summary>
-    public AllPowerGraphModels AllPowerGraphModels { get; } = new();
+    public AllPowerGraphModels PowerGraphs { get; } = new();
 
     /// <summary>
     /// Модель данных для графика
@@ -131,7 +131,7 @@ public partial class NetworkParametersViewModel : PageModelBase
             profile.ApplyTransformationCoefficients(transformationCoefficients);
             Table.Update(profile, IsCompactMode);
             Chart.Update(profile);
-            AllPowerGraphModels.Update(profile, IsCompactMode);
+            PowerGraphs.Update(profile, IsCompactMode);
             Timestamp = profile.Timestamp.ToString() ?? string.Empty;
             // Missing passport data or a missing entry leaves these labels empty instead of null.
             Serial = profile.LastPassportInformation?.FirstOrDefault(x => x.SpodesObj == SpodesObject.MeterSerial)?.Value ?? string.Empty;

@@ -8,7 +8,7 @@ namespace PrinoFen.ViewModels.Shared
     {
         //Flag for revealing an existent password on the text box
         [ObservableProperty]
-        private bool _revealPassword;
+        private bool _showPassword;
 
         /// <summary>
         /// Gets or sets the Text (password) to be shown in the Password TextBox

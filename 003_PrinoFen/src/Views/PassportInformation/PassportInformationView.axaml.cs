@@ -10,7 +10,7 @@ public partial class PassportInformationView : UserControl
 {
    /// <summary>
    /// Compiled bindings assume a PassportInformationViewModel DataContext, with
-   /// PassportInformationItem grid rows.
+   /// InformationListItem grid rows.
    /// </summary>
    public PassportInformationView()
    {

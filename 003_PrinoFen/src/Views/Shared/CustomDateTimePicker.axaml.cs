@@ -7,7 +7,7 @@ namespace PrinoFen.Views.Shared
         public CustomDateTimePicker()
         {
             // Layout binds SelectedDate and SelectedTime, so DataContext needs a
-            // DateTimePickerViewModel.
+            // CustomDateTimePickerModel.
             InitializeComponent();
         }
     }

@@ -8,7 +8,7 @@ using Avalonia.Metadata;
 namespace PrinoFen.Views.Shared
 {
     /// <summary>
-    /// Has no properties of its own; markup binds Password, ShowPassword, BorderBrush from
+    /// Has no properties of its own; markup binds Text, ShowPassword, BorderColor from
     /// DataContext.
     /// </summary>
     public partial class CustomPasswordBox : UserControl

@@ -16,7 +16,7 @@ public partial class ImpulseSettingsView : UserControl
 
 
     /// <summary>
-    /// Loads the markup, whose nested ImpulseView gets the view model's Impulse as DataContext.
+    /// Loads the markup, whose nested ImpulseView gets the view model's Model as DataContext.
     /// </summary>
     private void InitializeComponent(){
         AvaloniaXamlLoader.Load(this);
