@@ -330,6 +330,7 @@ internal class ObjectStore
         {
             if (!_objects.TryGetValue((classId, obis), out var cosem))
                 return (ErrorCode.ObjectUndefined, null);
+            ActivateDueCalendars();
             return Read(cosem, index, selector, parameters);
         }
     }
@@ -377,6 +378,9 @@ internal class ObjectStore
                 _meter.Options.LowPassword = Encoding.ASCII.GetString((byte[])value.Value!);
             cosem.Values[index] = value;
             cosem.Types.TryAdd(index, value.DataType);
+            // A limiter compares with its normal threshold while no emergency profile is active.
+            if (cosem.ClassId == (ushort)ObjectType.Limiter && index == 4 && cosem.Values.GetValueOrDefault((byte)10)?.Value is not true)
+                cosem.Values[3] = value;
             return ErrorCode.Ok;
         }
     }
@@ -515,13 +519,7 @@ internal class ObjectStore
                 case ObjectType.ActivatyCalendar:
                     // activate_passive_calendar: the passive tables (6–9) become the active ones (2–5).
                     if (method == 1)
-                    {
-                        for (byte i = 2; i <= 5; i++)
-                        {
-                            if (cosem.Values.TryGetValue((byte)(i + 4), out var passive))
-                                cosem.Values[i] = passive;
-                        }
-                    }
+                        ActivateCalendar(cosem, Now);
                     break;
                 case ObjectType.PushSetup:
                     if (method == 1)
@@ -543,6 +541,40 @@ internal class ObjectStore
                     break;
             }
             return (error, null);
+        }
+    }
+
+    /// <summary>
+    /// The passive tables (6–9) become the active ones (2–5), and the date of the last calendar
+    /// activation is recorded.
+    /// </summary>
+    private void ActivateCalendar(CosemObject calendar, DateTime time)
+    {
+        for (byte i = 2; i <= 5; i++)
+        {
+            if (calendar.Values.TryGetValue((byte)(i + 4), out var passive))
+                calendar.Values[i] = passive;
+        }
+        if (calendar == _byName.GetValueOrDefault(SpodesObject.Calendar))
+            SetByName(SpodesObject.LastCalendarActivationDate, new DlmsDateTime(time).GetBytes().ToArray());
+    }
+
+    /// <summary>
+    /// A calendar whose passive_calendar_activation_time (10) has come is activated, and the time is
+    /// then cleared ("not specified"), so it runs once.
+    /// </summary>
+    private void ActivateDueCalendars()
+    {
+        foreach (var calendar in _objects.Values.Where(o => o.ClassId == (ushort)ObjectType.ActivatyCalendar))
+        {
+            if (calendar.Values.GetValueOrDefault((byte)10)?.Value is not byte[] { Length: 12 } bytes)
+                continue;
+            var time = new DlmsDateTime(bytes);
+            if ((time.Undefined & (DateTimeUndefined.Year | DateTimeUndefined.Month | DateTimeUndefined.Day)) != 0 ||
+                time.ToSystemDateTime() > Now)
+                continue;
+            ActivateCalendar(calendar, time.ToSystemDateTime());
+            calendar.Values[10] = new ApduObject(calendar.Values[10].DataType, Unspecified(12));
         }
     }
 
@@ -570,10 +602,25 @@ internal class ObjectStore
 
     /// <summary>
     /// The impulse-mode scripts set the output and telemetry modes that read back as the script's
-    /// number; other scripts only succeed.
+    /// number; the gateway scripts switch the gateway to the type of their number (active unless
+    /// deactivated); the current-readings reset starts the cumulative energy registers from zero;
+    /// other scripts only succeed.
     /// </summary>
     private void Script(CosemObject script, int id)
     {
+        if (script == _byName.GetValueOrDefault(SpodesObject.GatewayTypeScriptTable))
+        {
+            SetByName(SpodesObject.GatewayType, id);
+            SetByName(SpodesObject.GatewayConnectionStatus, id == 1 ? 0 : 1);
+            return;
+        }
+        if (script == _byName.GetValueOrDefault(SpodesObject.CurrentReadingsResetTable))
+        {
+            foreach (var register in _byName.Where(p => p.Key.ToString().StartsWith("Cumulative")).Select(p => p.Value)
+                .Where(o => o.ClassId == (ushort)ObjectType.Register && o.Types.TryGetValue(2, out var t) && Numbers.Contains(t)))
+                register.Values[2] = Zero(register, 2, register.Types[2]);
+            return;
+        }
         if (!_byName.TryGetValue(SpodesObject.ImpulseMode, out var impulseMode) || impulseMode != script)
             return;
         (int output, int telemetry)[] modes = { (0, 1), (0, 2), (1, 0), (2, 1), (2, 2) };
@@ -637,10 +684,30 @@ internal class ObjectStore
                 var verified = image.Values.TryGetValue(6, out var status) && Convert.ToInt32(status.Value) == 3;
                 SetStatus(image, verified ? 6 : 7);
                 if (verified)
+                {
+                    RunImage(image);
                     Console.WriteLine($"Image of {image.ImageSize} bytes activated on {image.Obis}");
+                }
                 break;
         }
         return ErrorCode.Ok;
+    }
+
+    /// <summary>
+    /// The activated image runs: an image starts with its version (four bytes, as stubs/UpdateServers
+    /// makes them), which the software version then reports, the main unit's (PU) in its first four
+    /// bytes and the measuring module's (MI) in the last four.
+    /// </summary>
+    private void RunImage(CosemObject image)
+    {
+        var half = image == _byName.GetValueOrDefault(SpodesObject.PuImageTransfer) ? 0
+            : image == _byName.GetValueOrDefault(SpodesObject.MiImageTransfer) ? 4 : -1;
+        if (half < 0 || !_byName.TryGetValue(SpodesObject.SoftwareVersion, out var software) ||
+            software.Values.GetValueOrDefault((byte)2)?.Value is not byte[] { Length: 8 } current)
+            return;
+        var version = (byte[])current.Clone();
+        image.ImageBlocks.Values.SelectMany(b => b).Take(4).ToArray().CopyTo(version, half);
+        software.Values[2] = new ApduObject(DlmsDataType.OctetString, version);
     }
 
     private static void SetStatus(CosemObject image, int status) =>

@@ -33,13 +33,15 @@ namespace Dlms.InteractionLevel.DataTypes
         }
 
         /// <summary>
-        /// Integer part when the scaler is zero or negative; for IntegerValue 12345 and Scaler -2
-        /// the divisor is 100, giving 123. Scaler and AdditionalScaler-free.
+        /// Integer part; for IntegerValue 12345 and Scaler -2 the divisor is 100, giving 123, and
+        /// for 5 with Scaler 2 it is 500. AdditionalScaler-free.
         /// </summary>
         public long WholePart
         {
             get
             {
+                if (this.Scaler > 0)
+                    return this.IntegerValue * (long)Math.Pow(10, this.Scaler);
                 long denominator = (long)Math.Pow(10, -this.Scaler);
                 return this.IntegerValue / denominator;
             }
@@ -47,12 +49,14 @@ namespace Dlms.InteractionLevel.DataTypes
 
         /// <summary>
         /// Remainder under the same divisor: 12345 with Scaler -2 gives 45. The sign follows
-        /// IntegerValue, so -12345 gives -45.
+        /// IntegerValue, so -12345 gives -45. A positive scaler leaves no fraction.
         /// </summary>
         public long FractionalPart
         {
             get
             {
+                if (this.Scaler > 0)
+                    return 0;
                 long denominator = (long)Math.Pow(10, -this.Scaler);
                 return this.IntegerValue % denominator;
             }

@@ -25,8 +25,10 @@ public static class PathHelper
     {
         get
         {
-            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                "PrinoFen");
+            // Create: on Linux a missing ~/.config would otherwise give an empty path, i.e. the
+            // working directory.
+            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData,
+                Environment.SpecialFolderOption.Create), "PrinoFen");
             return folder;
         }
     }

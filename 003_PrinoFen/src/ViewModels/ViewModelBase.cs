@@ -35,6 +35,10 @@ namespace PrinoFen.ViewModels
 
         public ViewModelBase()
         {
+            // A page made after the last state message starts from the link's current state; the
+            // messages below keep it in step from then on.
+            _isConnected = MeterManager.Instance?.Manager?.Client?.Session.IsConnected == true;
+            _isMeterActionAvailable = _isConnected;
             // StrongReferenceMessenger holds this instance, so it stays alive while registered.
             StrongReferenceMessenger.Default.Register<MeterStateChanged>(this, (r, msg) =>
             {

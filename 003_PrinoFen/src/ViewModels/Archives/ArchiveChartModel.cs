@@ -175,7 +175,7 @@ public partial class ArchiveChartModel : ObservableObject
 	[RelayCommand]
 	public void ChartUpdated(ChartCommandArgs args)
 	{
-		var chart = (ICartesianChartView<SkiaSharpDrawingContext>)args.Chart;
+		var chart = (ICartesianChartView)args.Chart;
 		var x = chart.XAxes.First();
 		var thumb = Thumbs[0];
 
@@ -197,7 +197,7 @@ public partial class ArchiveChartModel : ObservableObject
 		if (!_isDown)
 			return;
 
-		var chart = (ICartesianChartView<SkiaSharpDrawingContext>)args.Chart;
+		var chart = (ICartesianChartView)args.Chart;
 		var p = chart.ScalePixelsToData(args.PointerPosition, 0, 0);
 		var s = Thumbs[0];
 		// Keeps the thumb width and centres it on the pointer. Example: a thumb at 4..16 (width

@@ -148,6 +148,9 @@ namespace PrinoFen.ViewModels.MainView
                     return;
                 }
                 _selectedItem = value;
+                // Told to the menu, so a move asked for by a RouteMessage shows there too and a
+                // later click on the item that was selected before still navigates.
+                OnPropertyChanged();
                 // An item with children only opens or closes its group and never navigates, even
                 // when a ViewModel type is set on it; selecting the same group again flips it
                 // back.

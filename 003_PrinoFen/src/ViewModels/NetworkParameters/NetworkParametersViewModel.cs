@@ -1,4 +1,5 @@
 using Avalonia.Controls.Primitives;
+using Avalonia.Threading;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using Dlms.Client.DlmsObjectModels;
@@ -152,9 +153,9 @@ public partial class NetworkParametersViewModel : PageModelBase
             new Task(async () =>
             {
                 // A 200 ms pause between polls keeps the meter from being queried back to back;
-                // the next Update runs on a thread-pool task, not the caller's context.
+                // the next Update runs on the UI thread, which owns the bound models.
                 await Task.Delay(200);
-                await Update();
+                await Dispatcher.UIThread.InvokeAsync(Update);
             }).Start();
         return profile != null;
     }

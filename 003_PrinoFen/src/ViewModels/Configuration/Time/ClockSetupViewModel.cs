@@ -260,12 +260,15 @@ public partial class ClockSetupViewModel : BaseWriteGroupOperationSettingsViewMo
             }
             else
             {
+                // GetModel keeps the UI sign, so the value is taken as it is.
                 TimeZoneUsed = true;
-                TimeZoneIntValue = -groupClock.TimeZone!.Value;
+                TimeZoneIntValue = groupClock.TimeZone!.Value;
             }
         }
         else
         {
+            // GetModel gives null when no zone is used.
+            TimeZoneUsed = false;
             TimeZoneIntValue = 0;
         }
         // Throws if the stored mode is not in Modes.

@@ -7,16 +7,16 @@ namespace PrinoFen.ViewModels.NetworkParameters.PowerGraph;
 public partial class AllPowerGraphModels : ObservableObject
 {
     [ObservableProperty]
-    private PowerGraphModel _phaseA = new("a", StringResources.PowerChartPhaseA, SpodesObject.ActivePowerA, SpodesObject.ReactivePowerA);
+    private PowerGraphModel _phaseA = new("a", StringResources.PowerChartPhaseA, SpodesObject.PowerFactorA, SpodesObject.ReactivePowerA);
 
     [ObservableProperty]
-    private PowerGraphModel _phaseB = new("b", StringResources.PowerChartPhaseB, SpodesObject.ActivePowerB, SpodesObject.ReactivePowerB);
+    private PowerGraphModel _phaseB = new("b", StringResources.PowerChartPhaseB, SpodesObject.PowerFactorB, SpodesObject.ReactivePowerB);
 
     [ObservableProperty]
-    private PowerGraphModel _phaseC = new("c", StringResources.PowerChartPhaseC, SpodesObject.ActivePowerC, SpodesObject.ReactivePowerC);
+    private PowerGraphModel _phaseC = new("c", StringResources.PowerChartPhaseC, SpodesObject.PowerFactorC, SpodesObject.ReactivePowerC);
 
     [ObservableProperty]
-    private PowerGraphModel _sum = new("", StringResources.PowerChartSum, SpodesObject.ActivePowerSum, SpodesObject.ReactivePowerSum);
+    private PowerGraphModel _sum = new("", StringResources.PowerChartSum, SpodesObject.PowerFactorSum, SpodesObject.ReactivePowerSum);
     [ObservableProperty]
     private bool _isVisible = true;
 

@@ -9,7 +9,7 @@ public partial class AveragePowerView : UserControl
 {
     public AveragePowerView()
     {
-        // Loads the markup; the Read and Write buttons stay disabled while IsConfigurationPortOpen
+        // Loads the markup; the Read and Write buttons stay disabled while IsMeterActionAvailable
         // is false.
         InitializeComponent();
     }
