@@ -53,6 +53,11 @@ internal class CosemObject
     public SortedDictionary<uint, byte[]> ImageBlocks { get; } = new();
 
     public uint ImageSize { get; set; }
+
+    /// <summary>
+    /// Values of attribute 2 that the profiles capture in turn, one per row (a journal's events).
+    /// </summary>
+    public List<ApduObject> Rows { get; } = new();
 }
 
 /// <summary>
@@ -197,7 +202,7 @@ internal class ObjectStore
     /// <summary>
     /// The seed is a JSON object keyed by SpodesObject name, or by a pattern for a family of names
     /// (see Match); later keys override earlier ones. A plain value is attribute 2; an object
-    /// gives attributes by number. Strings become octet-strings (ASCII, or "hex:…"; "now" or a date
+    /// gives attributes by number, and "rows" the values attribute 2 takes in the profiles' rows. Strings become octet-strings (ASCII, or "hex:…"; "now" or a date
     /// for date attributes); a register scaler is [scaler, unit]; profile capture objects are
     /// ["Name" or "Name:attribute", …]; any other structure or array is written with its types, e.g.
     /// {"Structure": [{"Unsigned": 1}, {"OctetString": "hex:00"}]}.
@@ -215,7 +220,13 @@ internal class ObjectStore
                     if (property.Value.ValueKind == JsonValueKind.Object && !IsTyped(property.Value))
                     {
                         foreach (var attribute in property.Value.EnumerateObject())
-                            SeedAttribute(cosem, byte.Parse(attribute.Name), attribute.Value);
+                        {
+                            if (attribute.Name == "rows")
+                                cosem.Rows.AddRange(attribute.Value.EnumerateArray().Select(row =>
+                                    FromJson(row, cosem.Types.GetValueOrDefault((byte)2), cosem.ValueTypes.GetValueOrDefault((byte)2))));
+                            else
+                                SeedAttribute(cosem, byte.Parse(attribute.Name), attribute.Value);
+                        }
                     }
                     else
                     {
@@ -434,6 +445,11 @@ internal class ObjectStore
         var captures = ((ApduStructure)profile.Values[3].Value!).Objects
             .Select(c => ((ApduStructure)c.Value!).Objects).ToList();
         var times = RowTimes(profile);
+        // sort_method 2 (LIFO) gives the newest row first; the frequency ring gives its rows by slot.
+        if (Convert.ToInt32(profile.Values.GetValueOrDefault((byte)5)?.Value ?? 1) == 2)
+            times.Reverse();
+        if (_byName.TryGetValue(SpodesObject.StemFrequencyProfile, out var ring) && ring == profile)
+            times = times.OrderBy(t => Slot(ring, t)).ToList();
         var columns = Enumerable.Range(0, captures.Count).ToList();
         var arguments = (parameters?.Value as ApduStructure)?.Objects;
 
@@ -459,7 +475,8 @@ internal class ObjectStore
         }
 
         var clock = _objects.Values.FirstOrDefault(o => o.ClassId == (ushort)ObjectType.Clock);
-        var rows = times.Select(time => Structure(columns.Select(i => Captured(captures[i], time, clock)).ToArray())).ToList();
+        var period = Convert.ToInt64(profile.Values[4].Value) * TimeSpan.TicksPerSecond;
+        var rows = times.Select(time => Structure(columns.Select(i => Captured(captures[i], time, clock, period == 0 ? 0 : time.Ticks / period)).ToArray())).ToList();
         return new ApduObject(DlmsDataType.Array, new ApduStructure(rows));
     }
 
@@ -468,7 +485,7 @@ internal class ObjectStore
         ((byte[])a[1].Value!).SequenceEqual((byte[])b[1].Value!) &&
         Convert.ToInt32(a[2].Value) == Convert.ToInt32(b[2].Value);
 
-    private ApduObject Captured(List<ApduObject> capture, DateTime time, CosemObject? clock)
+    private ApduObject Captured(List<ApduObject> capture, DateTime time, CosemObject? clock, long ordinal)
     {
         var classId = Convert.ToUInt16(capture[0].Value);
         var obis = ((byte[])capture[1].Value!).ParseObis();
@@ -477,8 +494,21 @@ internal class ObjectStore
             return Time(clock, time);
         if (classId == (ushort)ObjectType.ProfileGeneric || !_objects.TryGetValue((classId, obis), out var cosem))
             return new ApduObject(DlmsDataType.None);
+        if (index == 2 && _byName.TryGetValue(SpodesObject.StemFrequencyIndexProfileIndexObject, out var sample) && sample == cosem &&
+            _byName.TryGetValue(SpodesObject.StemFrequencyProfile, out var frequency))
+            return new ApduObject(cosem.Types[2], (ushort)(Slot(frequency, time) + 1));
+        if (index == 2 && cosem.Rows.Count > 0)
+            return cosem.Rows[(int)(ordinal % cosem.Rows.Count)];
         return Read(cosem, index).Item2 ?? new ApduObject(DlmsDataType.None);
     }
+
+    /// <summary>
+    /// The frequency profile is a ring: the sample taken at a time lies in slot (sample number mod
+    /// entries), and entry n of the buffer is slot n - 1. The frequency index profile records, per
+    /// row, the entry of the sample taken at the row's time.
+    /// </summary>
+    private static long Slot(CosemObject frequency, DateTime time) =>
+        time.Ticks / (Convert.ToInt64(frequency.Values[4].Value) * TimeSpan.TicksPerSecond) % Convert.ToInt64(frequency.Values[8].Value);
 
     public (ErrorCode, ApduObject?) Action(ushort classId, string obis, byte method, ApduObject? parameter, Association association)
     {

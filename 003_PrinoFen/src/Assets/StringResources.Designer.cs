@@ -4336,5 +4336,101 @@ namespace PrinoFen.Assets {
                 return ResourceManager.GetString("ZoneTypeLow", resourceCulture);
             }
         }
+        
+        public static string QualityReportIndicators {
+            get {
+                return ResourceManager.GetString("QualityReportIndicators", resourceCulture);
+            }
+        }
+        
+        public static string QualityReportIndicator {
+            get {
+                return ResourceManager.GetString("QualityReportIndicator", resourceCulture);
+            }
+        }
+        
+        public static string QualityReportLimit {
+            get {
+                return ResourceManager.GetString("QualityReportLimit", resourceCulture);
+            }
+        }
+        
+        public static string QualityReportResult {
+            get {
+                return ResourceManager.GetString("QualityReportResult", resourceCulture);
+            }
+        }
+        
+        public static string QualityReportPassed {
+            get {
+                return ResourceManager.GetString("QualityReportPassed", resourceCulture);
+            }
+        }
+        
+        public static string QualityReportFailed {
+            get {
+                return ResourceManager.GetString("QualityReportFailed", resourceCulture);
+            }
+        }
+        
+        public static string DipTableTitle {
+            get {
+                return ResourceManager.GetString("DipTableTitle", resourceCulture);
+            }
+        }
+        
+        public static string OverstrainTableTitle {
+            get {
+                return ResourceManager.GetString("OverstrainTableTitle", resourceCulture);
+            }
+        }
+        
+        public static string QualityReportCount {
+            get {
+                return ResourceManager.GetString("QualityReportCount", resourceCulture);
+            }
+        }
+        
+        public static string QualityReportTotalDuration {
+            get {
+                return ResourceManager.GetString("QualityReportTotalDuration", resourceCulture);
+            }
+        }
+        
+        public static string QualityReportTime {
+            get {
+                return ResourceManager.GetString("QualityReportTime", resourceCulture);
+            }
+        }
+        
+        public static string QualityReportStart {
+            get {
+                return ResourceManager.GetString("QualityReportStart", resourceCulture);
+            }
+        }
+        
+        public static string QualityReportEnd {
+            get {
+                return ResourceManager.GetString("QualityReportEnd", resourceCulture);
+            }
+        }
+        
+        public static string DipAndOverstrainChartTitle {
+            get {
+                return ResourceManager.GetString("DipAndOverstrainChartTitle", resourceCulture);
+            }
+        }
+        
+        public static string VoltageDeviationChartTitle {
+            get {
+                return ResourceManager.GetString("VoltageDeviationChartTitle", resourceCulture);
+            }
+        }
+        
+        public static string PqpVoltageChartTitle {
+            get {
+                return ResourceManager.GetString("PqpVoltageChartTitle", resourceCulture);
+            }
+        }
     }
 }

@@ -5,6 +5,7 @@ using MeterSimulator;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using PrinoFen.ViewModels.MainView;
+using PrinoFen.ViewModels.PassportInformation;
 using PrinoFen.ViewModels.Settings.ConnectionSettings;
 using PrinoFen.ViewModels.Settings.ConnectionSettings.PasswordSettings;
 
@@ -75,7 +76,15 @@ public static class AppHost
         connection.InterfaceSettings.TCP.Ip = "127.0.0.1";
         connection.InterfaceSettings.TCP.Port = meter.Port;
         connection.OtherSettings.ResponseTimeout = 5000;
+        var passport = Get<PassportInformationViewModel>();
+        passport.Items = new();
         await connection.Connect();
+        // After a connect the app moves to the passport page, which reads the meter; wait for that read
+        // so the test's own commands don't meet a busy link.
+        for (var i = 0; i < 200 && passport.Items.Count == 0; i++)
+        {
+            await Task.Delay(25);
+        }
         return meter;
     }
 

@@ -4,7 +4,6 @@ using Dlms.Client.DlmsObjectModels;
 using Dlms.InteractionLevel.DriverSystem.Services.Models.Gateway;
 using MeterSimulator;
 using PrinoFen.Assets;
-using PrinoFen.Managers;
 using PrinoFen.ViewModels.Configuration.CurrentReadings;
 using PrinoFen.ViewModels.Configuration.DayZones;
 using PrinoFen.ViewModels.Configuration.EventProfiles;
@@ -18,7 +17,6 @@ using PrinoFen.ViewModels.NetworkParameters;
 using PrinoFen.ViewModels.Settings.ConnectionSettings;
 using PrinoFen.ViewModels.Settings.ConnectionSettings.PasswordSettings;
 using Xunit;
-using CommunityToolkit.Mvvm.Messaging;
 
 namespace PrinoFen.Tests.Jobs;
 
@@ -31,15 +29,6 @@ public class ConfigurationSecurityResetJobTests
 {
     private static MainViewModel Main => AppHost.Get<MainViewModel>();
 
-    // DEBUG
-    public static readonly List<string> Log = new();
-    static ConfigurationSecurityResetJobTests()
-    {
-        var w = new StreamWriter("/tmp/jobs-conf-c/console.log", true) { AutoFlush = true }; Console.SetOut(w);
-        PrinoFen.Managers.Logger.PrinoFenLogger.LogMessageAdded += m => File.AppendAllText("/tmp/jobs-conf-c/app.log", m.Message + "\n");
-        CommunityToolkit.Mvvm.Messaging.StrongReferenceMessenger.Default.Register<PrinoFen.Helpers.StatusMessage>(Log, (r, m) => { lock (Log) Log.Add(m.Message); File.AppendAllText("/tmp/jobs-conf-c/status.log", m.Message + "\n"); });
-    }
-
     private static async Task Until(Func<bool> done)
     {
         for (var i = 0; i < 200 && !done(); i++)
@@ -49,10 +38,6 @@ public class ConfigurationSecurityResetJobTests
         Assert.True(done());
     }
 
-    /// <summary>
-    /// Connects again through the connection page as the given client type, keeping the secrets
-    /// the page holds unless told otherwise.
-    /// </summary>
     /// <summary>
     /// After a connect the passport page reads the meter and holds the link; a user waits for it
     /// the same way (the page buttons are disabled meanwhile).
@@ -67,6 +52,10 @@ public class ConfigurationSecurityResetJobTests
     private static Task Ready() => Until(() =>
         Main.Status == StringResources.ReadFinish && AppHost.Get<PasswordConfigurationViewModel>().IsMeterActionAvailable);
 
+    /// <summary>
+    /// Connects again through the connection page as the given client type, keeping the secrets
+    /// the page holds unless told otherwise.
+    /// </summary>
     private static async Task Reconnect(UserType user, Action<PasswordSettingsModel>? secrets = null)
     {
         var connection = AppHost.Get<ConnectionSettingsViewModel>();

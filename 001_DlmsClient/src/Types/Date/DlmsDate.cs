@@ -57,7 +57,8 @@ namespace Dlms.Client.Types.Date
             Year = (ushort)date.Year;
             Month = (byte)date.Month;
             Day = (byte)date.Day;
-            DayOfWeek = (byte)date.DayOfWeek;
+            // The protocol counts Monday 1 to Sunday 7, where DayOfWeek has Sunday 0.
+            DayOfWeek = (byte)(date.DayOfWeek == System.DayOfWeek.Sunday ? 7 : (int)date.DayOfWeek);
         }
 
         /// <summary>

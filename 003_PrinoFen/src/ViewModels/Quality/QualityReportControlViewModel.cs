@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Text.Json;
 using System.Threading.Tasks;
 using Avalonia;
 using Avalonia.Controls.ApplicationLifetimes;
@@ -11,13 +10,14 @@ using PrinoFen.Assets;
 using PrinoFen.Helpers;
 using PrinoFen.Managers;
 using PrinoFen.Managers.Services.Quality;
+using PrinoFen.Reports.Quality;
 using PrinoFen.ViewModels.Quality.QualityReport.Models;
 
 namespace PrinoFen.ViewModels.Quality;
 
 /// <summary>
 /// Power-quality report: lists the report periods the meter holds, then reads the profiles of the
-/// chosen period and saves the report data.
+/// chosen period and saves its report as a PDF in the chosen folder.
 /// </summary>
 public partial class QualityReportControlViewModel : ViewModelBase
 {
@@ -86,8 +86,7 @@ public partial class QualityReportControlViewModel : ViewModelBase
             return;
 
         var serial = storage.Serial ?? _service.GetLastSerial(meterManager) ?? string.Empty;
-        await File.WriteAllTextAsync(index.GetPath(folder, serial) + ".json",
-            JsonSerializer.Serialize(report, new JsonSerializerOptions { WriteIndented = true }));
+        PowerQualityReport.Save(report, index.GetPath(folder, serial) + ".pdf");
     }
 
     /// <summary>
