@@ -25,8 +25,11 @@ public static class AppHost
 {
     private static ServiceProvider? _services;
 
+    /// <summary>
+    /// Skia draws for real, so what the app renders into files (report charts, screenshots) has content.
+    /// </summary>
     public static AppBuilder BuildAvaloniaApp() =>
-        AppBuilder.Configure<Application>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+        AppBuilder.Configure<Application>().UseSkia().UseHeadless(new AvaloniaHeadlessPlatformOptions { UseHeadlessDrawing = false });
 
     /// <summary>
     /// The container App.ConfigureServices builds at start (every page model a singleton).

@@ -1,7 +1,6 @@
 using System.Globalization;
-using System.Reflection;
 using System.IO.Compression;
-using System.Text;
+using System.Reflection;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.ApplicationLifetimes;
@@ -450,8 +449,6 @@ public class TariffGroupJobTests
                 .SetValue(Application.Current, lifetime);
 
         public string PathOf(string name) => Path.Combine(_folder, name);
-
-        public string Text(string name) => File.ReadAllText(PathOf(name));
 
         /// <summary>
         /// Runs the command; its dialog answers with this file.

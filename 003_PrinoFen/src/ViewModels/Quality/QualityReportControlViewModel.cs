@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Avalonia;
@@ -68,7 +67,7 @@ public partial class QualityReportControlViewModel : ViewModelBase
 
     public async Task Save()
     {
-        if (MeterManager.Instance is not { } meterManager || ProfileStorage is not { } storage || SelectedProfile is not { } index)
+        if (MeterManager.Instance is null || ProfileStorage is null || SelectedProfile is null)
             return;
         if ((Application.Current?.ApplicationLifetime as IClassicDesktopStyleApplicationLifetime)?.MainWindow is not { } window)
             return;
@@ -81,12 +80,26 @@ public partial class QualityReportControlViewModel : ViewModelBase
         if (folder is null)
             return;
 
+        await SaveTo(folder);
+    }
+
+    /// <summary>
+    /// Reads the chosen period and writes its report into the folder; returns the file's path, or
+    /// null when no period is chosen or a read fails.
+    /// </summary>
+    public async Task<string?> SaveTo(string folder)
+    {
+        if (MeterManager.Instance is not { } meterManager || ProfileStorage is not { } storage || SelectedProfile is not { } index)
+            return null;
+
         var report = await CreateReport(meterManager, storage, index);
         if (report is null)
-            return;
+            return null;
 
         var serial = storage.Serial ?? _service.GetLastSerial(meterManager) ?? string.Empty;
-        PowerQualityReport.Save(report, index.GetPath(folder, serial) + ".pdf");
+        var path = index.GetPath(folder, serial) + ".pdf";
+        PowerQualityReport.Save(report, path);
+        return path;
     }
 
     /// <summary>
