@@ -74,6 +74,9 @@ public class App : Application
         BindingPlugins.DataValidators.RemoveAt(0);
         // Upgrades run before culture loading and before any view model is resolved, so everything
         // created below reads the upgraded values.
+        // The user settings live under the local application data folder; on Linux a missing
+        // ~/.local/share would make Upgrade fail, so the folder is created first.
+        Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
         AppPreferencesSettings.Default.Upgrade();
         ConnectionSettings.Default.Upgrade();
         ArchiveSettings.Default.Upgrade();
