@@ -232,6 +232,9 @@ public class ShellJobTests
         }
         finally
         {
+            // No more pushes while the link is being closed.
+            meter.Options.PushPeriod = 0;
+            await Task.Delay(300);
             await AppHost.DisconnectAsync(meter);
             notifications.Clear();
         }
