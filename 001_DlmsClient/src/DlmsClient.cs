@@ -504,7 +504,7 @@ namespace Dlms.Client
             {
                 var result = await ExecuteCommandWithMoreDataHandle(command);
 
-                if (result is DlmsResponseError)
+                if (result is not GetResponseNormal and not GetResponseNext)
                 {
                     return result;
                 }
@@ -561,7 +561,7 @@ namespace Dlms.Client
 
                 if (i == 0)
                 {
-                    IDlmsCommand command = new SetRequestCommand(new SetRequestWithFirstDataBlock(Session, objectType, obis, index, new DataBlockSA(false, (uint)(i + 1), item)));
+                    IDlmsCommand command = new SetRequestCommand(new SetRequestWithFirstDataBlock(Session, objectType, obis, index, new DataBlockSA(dataChunk.Count == 1, (uint)(i + 1), item)));
 
                     if (Session.IsCiphering)
                     {
@@ -570,7 +570,7 @@ namespace Dlms.Client
 
                     var response = await ExecuteCommandWithMoreDataHandle(command);
 
-                    if (response is DlmsResponseError)
+                    if (response is DlmsResponseError || dataChunk.Count == 1)
                     {
                         return response;
                     }
