@@ -198,9 +198,9 @@ public class DlmsSession
             return false;
         }
 
-        // A null response object passes this test, so the later casts assume the meter always
-        // returns an octet string on success.
-        if (response.ResponseObject is not null && response.ResponseObject.DataType != DlmsDataType.OctetString)
+        // A null response object fails this test, so the later casts can rely on the meter
+        // returning an octet string on success.
+        if (response.ResponseObject is null || response.ResponseObject.DataType != DlmsDataType.OctetString)
         {
             IsAuthenticated = false;
             return false;
