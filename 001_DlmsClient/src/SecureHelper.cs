@@ -40,14 +40,13 @@ namespace Dlms.Client
         {
             if (securityMechanism == SecurityMechanism.High)
             {
-                int length = secret.Length;
+                int length = data.Length;
 
                 // Rounds the buffer size up to a whole number of 16-byte AES blocks, e.g. a
-                // 20-byte secret gives 32. The size comes from the secret, so data longer than
-                // that makes CopyTo throw.
+                // 20-byte challenge gives 32. The size comes from the data, so it always fits.
                 if (length % 16 != 0)
                 {
-                    length += (16 - (secret.Length % 16));
+                    length += (16 - (data.Length % 16));
                 }
 
                 byte[] datab = new byte[length];
@@ -83,11 +82,11 @@ namespace Dlms.Client
                 {
                     Type = CountType.Tag
                 };
-                // The reply starts with the constant byte 16, then the 4-byte invocation counter,
-                // then the tag computed over data.
+                // The reply starts with the security type OR-ed with the suite, then the 4-byte
+                // invocation counter, then the tag computed over data.
                 List<byte> challange = new List<byte>
                 {
-                    16
+                    (byte)((byte)p.Security | (byte)p.SecuritySuite)
                 };
                 HdlcDataHelper.AddUint32ValueWithoutSize(challange, (uint)p.InvocationCounter);
                 challange.AddRange(session.Cipher.Chippering.Encrypt(p, data));
