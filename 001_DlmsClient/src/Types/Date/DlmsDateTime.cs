@@ -41,7 +41,8 @@ public class DlmsDateTime
         DayOfWeek = dateTime.DayOfWeek;
         // The date alone carries no time of day, so the hundredths field is flagged undefined and
         // GetBytes writes 255 for it.
-        Undefined |= DateTimeUndefined.Ms;
+        Undefined = dateTime.Undefined | DateTimeUndefined.Ms;
+        Extra = dateTime.Extra;
     }
 
     public DlmsDateTime(DlmsDate dateTime, DlmsTime dlmsTime)
