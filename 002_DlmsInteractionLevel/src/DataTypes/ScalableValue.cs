@@ -91,9 +91,9 @@ namespace Dlms.InteractionLevel.DataTypes
                 return new ScalableValue(0, new DlmsRegisterScalerUnitStructure(x.Scaler, x.Unit), AdditionalScaler.None);
             }
 
-            // The quotient keeps six decimal places; 1.5 / 0.5 gives 3000000 at scaler -6. The int
-            // cast limits the stored result to the int range.
-            return new ScalableValue((int)((x.DoubleValue / y.DoubleValue) * 1000000), 
+            // The quotient keeps six decimal places; 1.5 / 0.5 gives 3000000 at scaler -6. The long
+            // cast keeps the stored result within the IntegerValue range.
+            return new ScalableValue((long)((x.DoubleValue / y.DoubleValue) * 1000000), 
                                      new DlmsRegisterScalerUnitStructure(-6, x.Unit),
                                      AdditionalScaler.None);
         }
