@@ -22,9 +22,10 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
                 case DlmsDataType.Int8:
                 case DlmsDataType.Unsigned:
                     {
-                        // The unboxing cast succeeds only when the boxed value really is a uint;
-                        // other listed types throw here.
-                        uint value = (uint)data.Value;
+                        // Widen any listed integer type, then keep the low 32 bits.
+                        uint value = unchecked((uint)(data.Value is ulong
+                            ? (ulong)data.Value
+                            : (ulong)System.Convert.ToInt64(data.Value)));
                         return IntToHex((int)value, false);
                     }
                 default:
