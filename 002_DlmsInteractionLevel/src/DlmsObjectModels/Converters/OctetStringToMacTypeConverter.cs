@@ -45,7 +45,10 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Converters
             }
 
             // Drops the trailing colon, e.g. {0x0A, 0xFF} gives "0A:FF".
-            index--;
+            if (index > 0)
+            {
+                index--;
+            }
 
             return new string(macAddressWithHexChars, 0, index);
         }
