@@ -5,10 +5,10 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Enums;
 public static class AccessModeExtension
 {
     /// <summary>
-    /// None is also treated as read-only, so any mode that allows no writing counts.
+    /// NoAccess is also treated as read-only, so any mode that allows no writing counts.
     /// </summary>
     public static bool IsReadOnly(this AccessMode mode)
     {
-        return mode == AccessMode.None || mode == AccessMode.Read || mode == AccessMode.AuthenticatedRead;
+        return mode == AccessMode.NoAccess || mode == AccessMode.Read || mode == AccessMode.AuthenticatedRead;
     }
 }
