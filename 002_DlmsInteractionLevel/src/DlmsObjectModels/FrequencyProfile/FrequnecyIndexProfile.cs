@@ -200,6 +200,12 @@ public class FrequnecyIndexProfile
                         
                     }
                 }
+                if (record.Index == startIndex && startIndex <= endIndex && index < data.Length)
+                {
+                    resRecords.Add(new FrequencyProfileRecord() { Index = (uint)record.Index, TimeStamp = record.Time, Value = new DataTypes.ScalableValue(data[index], new DlmsRegisterScalerUnitStructure(-3, Client.Common.Enums.DlmsUnit.Hertz), Client.DlmsObjectModels.AdditionalScaler.None) });
+                    index++;
+                    startIndex++;
+                }
             }
             prev = record;
             // Stop once every value has been used, even if EndIndex has not been reached.
