@@ -116,6 +116,13 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Objects
                     else
                     {
                         connectedResult = await dlmsManager.Reconnect();
+                        if (!connectedResult && currentTry == tryCount)
+                        {
+                            return new Response
+                            {
+                                Error = new LinkErrorResponse()
+                            };
+                        }
                     }
                     currentTry++;
                 }
@@ -138,7 +145,7 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Objects
         public async Task<Response> UpdateProfileValueByBatch(DlmsManager dlmsManager, uint startIndex, uint endIndex, uint batchSize, bool needUpdateRegisters = true)
         {
             var apduObjects = new List<ApduObject>();
-            for (var i = startIndex; i < endIndex + batchSize - 1; i += batchSize)
+            for (var i = startIndex; i <= endIndex; i += batchSize)
             {
                 if (i > endIndex)
                 {
