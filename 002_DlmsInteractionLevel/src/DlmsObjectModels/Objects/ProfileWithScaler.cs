@@ -103,6 +103,14 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Objects
                     currentTry++;
                 }
 
+                if (currentTry > tryCount)
+                {
+                    return new Response()
+                    {
+                        Error = new LinkErrorResponse()
+                    };
+                }
+
                 batch += batchSizeInMinutes;
             }
 
@@ -171,6 +179,14 @@ namespace Dlms.InteractionLevel.DlmsObjectModels.Objects
                     }
 
                     currentTry++;
+                }
+
+                if (currentTry > tryCount)
+                {
+                    return new Response()
+                    {
+                        Error = new LinkErrorResponse()
+                    };
                 }
 
                 index += batchSize;
