@@ -97,9 +97,12 @@ public class StemFrequencyProfileWithIndex : DlmsObject
 
         foreach (var request in requests)
         {
-            // The result of this read is not checked; failures surface only through ParseValue
-            // below.
-            await mainProfileObj.UpdateValueWithReconnect(dlmsManager, request.StartIndex, request.EndIndex, 17, tryCount, false);
+            // A failed read ends the update with its error.
+            var readResult = await mainProfileObj.UpdateValueWithReconnect(dlmsManager, request.StartIndex, request.EndIndex, 17, tryCount, false);
+            if (!readResult.IsOk)
+            {
+                return readResult;
+            }
 
             var parsedProfile = mainProfileObj.ParseValue();
             if (parsedProfile == null)
