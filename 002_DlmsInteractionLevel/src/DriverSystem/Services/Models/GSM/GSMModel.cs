@@ -51,7 +51,7 @@ public class ApnModel
             var values = apn.Value.Split('/');
             result.Value!.Apn = values[0];
             result.Value!.ApnLogin = values[1];
-            result.Value!.ApnPassword = values[2];
+            result.Value!.ApnPassword = values.Length > 2 ? values[2] : string.Empty;
         }
         else
         {
