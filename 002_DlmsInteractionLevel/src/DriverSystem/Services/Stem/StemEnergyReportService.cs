@@ -106,7 +106,7 @@ namespace Dlms.InteractionLevel.DriverSystem.Services.Stem
             {
                 // Only the first captured row of the profile is used; an empty result leaves
                 // payload null and the method returns null.
-                var payload = vp.Result?.First();
+                var payload = vp.Result?.FirstOrDefault();
                 if (payload != null)
                 {
                     // The ordering does not affect the loop, which only uses the maximum key.
