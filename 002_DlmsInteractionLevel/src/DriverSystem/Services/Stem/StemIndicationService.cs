@@ -370,9 +370,14 @@ public class StemIndicationService : IIndicationService
                 ? model.Modes.Value[(byte)(cycleIndex + 1)]
                 : Array.Empty<IndicationMode>();
 
-            // Every mode must have a meter code, or the indexer throws KeyNotFoundException.
+            // Every mode must have a meter code, or Write returns false for this cycle.
             // IndicationMode.Unknown has none, so a model from Read that contains unknown codes
             // cannot be written back unchanged.
+            if (modeModel.Any(mode => !_standartModeToStemIndicationMap.ContainsKey(mode)))
+            {
+                return false;
+            }
+
             byte[] cycleModes = modeModel
                 .Select(mode => _standartModeToStemIndicationMap[mode]).ToArray();
                 
