@@ -28,11 +28,13 @@ namespace PrinoFen.Managers.Services.Energy
         /// </summary>
         private void ApplyScalers(EnergyByTariff model, UnitSettingsDto settings)
         {
-            // Unlike the coefficient overload, this loop does not skip null entries, so a tariff
-            // with a missing energy value throws and the whole read ends in the catch.
+            // Like the coefficient overload, this loop skips null entries, so a tariff with a
+            // missing energy value keeps scaling the values that exist.
             var values = new ScalableValue[] { model.ActiveImport, model.ReactiveImport, model.ActiveExport, model.ReactiveExport, model.ActiveEnergy };
             foreach (var value in values)
             {
+                if (value is null)
+                    continue;
                 var scale = settings[value.Unit];
                 if (!scale.HasValue)
                     continue;
