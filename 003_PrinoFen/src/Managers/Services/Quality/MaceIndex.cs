@@ -26,9 +26,10 @@ namespace PrinoFen.Managers.Services.Quality
 
         public string GetPath(string basePath, string serial)
         {
-            // Dots are replaced because short dates may contain them, e.g. 01.02 becomes 01_02,
-            // which keeps them out of the file name's extension part.
-            var title = string.Format(StringResources.ReportTitleWithSerial, serial, StartTime.ToShortDateString(), EndTime.ToShortDateString()).Replace('.', '_');
+            // Dots and slashes are replaced because short dates may contain them, e.g. 01.02 and
+            // 01/02 both become 01_02, which keeps them out of the file name's extension part and
+            // out of the folder path.
+            var title = string.Format(StringResources.ReportTitleWithSerial, serial, StartTime.ToShortDateString(), EndTime.ToShortDateString()).Replace('.', '_').Replace('/', '_');
 
             return Path.Combine(basePath, title);
         }
