@@ -110,9 +110,9 @@ public partial class ArchiveChartModel : ObservableObject
 			if (allChartsTypes.Contains(first.ProfileElements[i].SpodesObject))
 			{
 				// j counts only charted elements, so colours follow chart order rather than
-				// profile order. The palette has ten entries, so at most ten elements can be
-				// charted.
-				var color = _colors[j];
+				// profile order. The palette has ten entries and repeats from the start after
+				// the tenth charted element.
+				var color = _colors[j % _colors.Length];
 				var serie = new ColumnSeries<double>
 				{
 					Values = model.ArchiveItems.Select(d => d.ProfileElements[i].Value.DoubleValue).ToList(),
