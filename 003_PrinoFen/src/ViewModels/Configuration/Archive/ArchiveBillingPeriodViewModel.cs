@@ -72,9 +72,9 @@ namespace PrinoFen.ViewModels.Configuration.Archive
             }
             else if (IsDate)
             {
-                // Built from the current year and month, so a day such as 31 throws in a shorter
-                // month. The day is the only value intended to be read back.
-                var date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, SelectedDateValue, 0, 0, 0);
+                // Built in January of the current year, which has every day number up to 31.
+                // The day is the only value intended to be read back.
+                var date = new DateTime(DateTime.Now.Year, 1, SelectedDateValue, 0, 0, 0);
                 return new DlmsDateTime(date)
                 {
                     Extra = Dlms.Client.Types.Date.DateTimeExtra.None,
