@@ -59,15 +59,16 @@ namespace PrinoFen.ViewModels.Configuration.Archive
         }
 
         /// <summary>
-        /// Clearing replaces all items, so checkboxes ticked earlier are lost; a null array leaves
+        /// A new list replaces all items, so checkboxes ticked earlier are lost; a null array leaves
         /// the list empty.
         /// </summary>
         public void UpdateProfilesList(SpodesObject[]? profiles)
         {
-            AvailableEvents.Clear();
+            var list = new List<EventProfilesSelectorItemModel>();
             if (profiles != null)
                 foreach (var item in profiles)
-                    AvailableEvents.Add(new(item));
+                    list.Add(new(item));
+            AvailableEvents = list;
         }
 
         /// <summary>
