@@ -74,19 +74,20 @@ public partial class ResetEventProfilesListViewModel : BaseWriteGroupOperationSe
     }
 
     /// <summary>
-    /// The list is cleared and refilled in place, so all previous check states are lost; null input
+    /// The list is replaced by a newly filled one, so all previous check states are lost; null input
     /// gives an empty list.
     /// </summary>
     public void UpdateProfilesList(SpodesObject[]? profiles)
     {
-        AvailableEvents.Clear();
+        var events = new List<EventProfilesSelectorItemModel>();
         if (profiles != null)
         {
             foreach (var profile in profiles)
             {
-                AvailableEvents.Add(new EventProfilesSelectorItemModel(profile));
+                events.Add(new EventProfilesSelectorItemModel(profile));
             }
         }
+        AvailableEvents = events;
     }
 
     public SpodesObject[] GetModel()
