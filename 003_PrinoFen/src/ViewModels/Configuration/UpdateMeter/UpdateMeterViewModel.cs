@@ -53,11 +53,8 @@ public partial class UpdateMeterViewModel : PageModelBase
     {
         // Must be set before the search starts, because GetService reads the selection.
         _selectedUpdateType = UpdateTypes.First();
-        // The search runs on a background task so construction does not wait on the meter.
-        new Task(async () =>
-        {
-            await FindUpdate();
-        }).Start();
+        // The search is started without awaiting so construction does not wait on the meter.
+        _ = FindUpdate();
     }
 
     public async Task FindUpdate()
@@ -88,7 +85,16 @@ public partial class UpdateMeterViewModel : PageModelBase
             return;
         }
 
-        var update = await service.FindFirmware(modelName, hwId, buildDateTime);
+        DeviceUpdateVersions? update;
+        try
+        {
+            update = await service.FindFirmware(modelName, hwId, buildDateTime);
+        }
+        catch (Exception)
+        {
+            ActionError(StringResources.UpdateNotFound);
+            return;
+        }
 
         if (update is null)
         {
@@ -109,26 +115,33 @@ public partial class UpdateMeterViewModel : PageModelBase
         
         ActionBegin(StringResources.GettingFrm);
 
-        // Downloads by the found update's Id from whichever source is selected now.
-        var firmwares = await GetService().GetFirmwares(_update.Id);
-
-        if (firmwares is null)
+        try
         {
-            ActionError(StringResources.GettingFrmError);
-            return;
-        }
+            // Downloads by the found update's Id from whichever source is selected now.
+            var firmwares = await GetService().GetFirmwares(_update.Id);
 
-        ActionBegin(StringResources.UpdateStatusInProgress);
-        
-        // The install itself always goes through the page's own service, whichever source supplied
-        // the files.
-        var result = await _service.Update(meterManager, firmwares, Progress);
-        
-        if (result)
-        {
-            ActionOk(StringResources.UpdateStatusOk);
+            if (firmwares is null)
+            {
+                ActionError(StringResources.GettingFrmError);
+                return;
+            }
+
+            ActionBegin(StringResources.UpdateStatusInProgress);
+            
+            // The install itself always goes through the page's own service, whichever source supplied
+            // the files.
+            var result = await _service.Update(meterManager, firmwares, Progress);
+            
+            if (result)
+            {
+                ActionOk(StringResources.UpdateStatusOk);
+            }
+            else
+            {
+                ActionError(StringResources.UpdateStatusError);
+            }
         }
-        else
+        catch (Exception)
         {
             ActionError(StringResources.UpdateStatusError);
         }
