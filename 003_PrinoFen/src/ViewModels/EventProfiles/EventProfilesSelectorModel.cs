@@ -24,18 +24,19 @@ namespace PrinoFen.ViewModels.EventProfiles
         public void UpdateProfilesList(SpodesObject[]? profiles)
         {
             // Earlier items and their check marks are dropped here, and a null array leaves the
-            // selector empty. The list is refilled in place, so the property keeps the same
-            // instance.
-            AvailableEvents.Clear();
+            // selector empty. A new list is built and assigned, so the property raises its change.
+            var events = new List<EventProfilesSelectorItemModel>();
             if (profiles != null)
             {
                 foreach (var item in profiles)
                 {
                     // Each profile gets a new item that starts unchecked, so a refresh never keeps
                     // the previous selection.
-                    AvailableEvents.Add(new EventProfilesSelectorItemModel(item));
+                    events.Add(new EventProfilesSelectorItemModel(item));
                 }
             }
+
+            AvailableEvents = events;
         }
 
         /// <summary>
