@@ -222,7 +222,14 @@ namespace PrinoFen.ViewModels.EventProfiles
 
                 // An existing file is overwritten. Encoding.UTF8 writes a byte-order mark before
                 // the text.
-                System.IO.File.WriteAllText(path, csvText, System.Text.Encoding.UTF8);
+                try
+                {
+                    System.IO.File.WriteAllText(path, csvText, System.Text.Encoding.UTF8);
+                }
+                catch (Exception ex) when (ex is System.IO.IOException or UnauthorizedAccessException)
+                {
+                    System.Diagnostics.Debug.WriteLine(ex);
+                }
             }
         }
     }
