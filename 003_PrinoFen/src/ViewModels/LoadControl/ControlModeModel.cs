@@ -20,7 +20,7 @@ public class ControlModeModel : ViewModelBase
         new(ControlMode.Mode3, ControlModeOptions.Mode3),
         new(ControlMode.Mode4, ControlModeOptions.Mode4),
         new(ControlMode.Mode5, ControlModeOptions.Mode5),
-        new(ControlMode.Mode6, ControlModeOptions.Mode3),
+        new(ControlMode.Mode6, ControlModeOptions.Mode6),
         new(ControlMode.Mode129, ControlModeOptions.Mode129),
         new(ControlMode.Mode130, ControlModeOptions.Mode130),
         new(ControlMode.Mode131, ControlModeOptions.Mode131),

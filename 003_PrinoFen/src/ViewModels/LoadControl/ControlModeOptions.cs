@@ -32,13 +32,14 @@ public enum ControlModeOptions : uint
     LocalConnect = H | K | P,
 
     /// <summary>
-    /// Modes 1 to 5 as defined for the DLMS disconnect control.
+    /// Modes 1 to 6 as defined for the DLMS disconnect control.
     /// </summary>
     Mode1 = B | C | F | G | D | E,
     Mode2 = B | C | F | G | A | E,
     Mode3 = B | C | G | D | E,
     Mode4 = B | C | G | A | E,
     Mode5 = B | C | F | G | D | E | H,
+    Mode6 = B | C | G | D | E | H,
 
     /// <summary>
     /// Modes 129 to 134: modes 1 to 6 with the additional local transitions.
