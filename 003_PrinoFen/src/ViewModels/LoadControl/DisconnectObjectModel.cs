@@ -66,7 +66,7 @@ namespace PrinoFen.ViewModels.LoadControl
         private void UpdateModels()
         {
             // With no driver or no relay settings, the list of modes is empty.
-            ControlModels.AvailableModes = MeterManager.Instance.Manager?.CurrentDriver?.UIModels?.RelaySettings?.AvailableModes ?? Array.Empty<Dlms.InteractionLevel.DlmsObjectModels.Enums.DisconnectControl.ControlMode>();
+            ControlModels.AvailableModes = MeterManager.Instance?.Manager?.CurrentDriver?.UIModels?.RelaySettings?.AvailableModes ?? Array.Empty<Dlms.InteractionLevel.DlmsObjectModels.Enums.DisconnectControl.ControlMode>();
         }
     }
 }
