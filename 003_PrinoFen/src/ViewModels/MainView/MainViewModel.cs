@@ -88,7 +88,7 @@ public partial class MainViewModel : ViewModelBase
 
     private void GoTo(Type vm)
     {
-        _router.GoTo(vm);
+        _router?.GoTo(vm);
     }
 
     public MainViewModel(HistoryRouter<PageModelBase> router)
@@ -291,6 +291,11 @@ public partial class MainViewModel : ViewModelBase
 
     private void PrinoFenLogger_LogMessageAdded(LogMessage msg)
     {
+        if (!Dispatcher.UIThread.CheckAccess())
+        {
+            Dispatcher.UIThread.Post(() => PrinoFenLogger_LogMessageAdded(msg));
+            return;
+        }
         // The lock serializes appending and trimming when the logger raises this event from more
         // than one thread at once.
         lock (_syncRoot)
