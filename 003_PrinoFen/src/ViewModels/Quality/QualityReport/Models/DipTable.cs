@@ -94,7 +94,7 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
                      item.Timestamp.ToSystemDateTime().AddMilliseconds(-(double)item.DurationOfDipOvervoltage).ToString("G"),
                      item.Timestamp.ToSystemDateTime().ToString("G"),
                      (item.DurationOfDipOvervoltage / 1000d).ToString(),
-                     item.DepthOfDipOvervoltage.ToString(),
+                     item.DepthOfDipOvervoltage?.ToString() ?? string.Empty,
                      item.VoltageOfAnyPhase.ToString(),
                     };
                     j++;
