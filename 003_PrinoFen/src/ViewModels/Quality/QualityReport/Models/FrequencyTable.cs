@@ -64,7 +64,7 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
             ChartModels = models.GroupBy(x => x.Time).Select(x => x.OrderByDescending(v => v.Value, new AbsComparer()).First()).OrderBy(d => d.Time).ToList();
             // The models list already holds the start point here, so the Any() check is always
             // true.
-            ChartModels.Add(models.Any() ? new DateModel(endTime, models.Last().Value) : new DateModel(endTime, 0));
+            ChartModels.Add(models.Any() ? new DateModel(endTime, ChartModels.Last().Value) : new DateModel(endTime, 0));
             // Zero points are always present, so MaxFValue is never below 0 and MinFValue is never
             // above 0, even when no events fall in the period.
             models.Add(new DateModel(endTime, 0));
