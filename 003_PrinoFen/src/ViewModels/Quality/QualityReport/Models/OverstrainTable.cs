@@ -33,9 +33,9 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
                      .ToList();
 
             var i = 0;
-            // The array is sized before null durations are skipped, so trailing slots stay null
-            // when any event has no duration.
-            var result = new string[profile.Count][];
+            // The array is sized to the events that have a duration, since events without one
+            // are skipped.
+            var result = new string[profile.Count(p => p.DurationOfDipOvervoltage != null)][];
             foreach (var item in profile)
             {
                 if (item.DurationOfDipOvervoltage != null)
