@@ -72,7 +72,10 @@ public class AddressSettingsModel : ViewModelBase, IServerAddressSetting
     public void Init()
     {
         LoadFromSettings();
-        LoadDefaults();
+        if (_settingsManager.Load() == null)
+        {
+            LoadDefaults();
+        }
     }
 
     private void LoadDefaults()
