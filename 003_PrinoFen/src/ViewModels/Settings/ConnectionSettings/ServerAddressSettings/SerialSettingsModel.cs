@@ -79,6 +79,11 @@ namespace PrinoFen.ViewModels.Settings.ConnectionSettings.ServerAddressSettings
             var sDig =  DigitArr(
                 serial
                 );
+            // Leading zeros in the text are lost by parsing; restore them as zero digits, up to the
+            // eight that the address uses.
+            int textLength = Math.Min(Serial.Trim().Length, 8);
+            if (sDig.Length < textLength)
+                sDig = new int[textLength - sDig.Length].Concat(sDig).ToArray();
 
             // The serial is read as decimal digits: digits 1-2 and 5-6 form the logical address,
             // 3-4 and 7-8 the physical, each half offset by 0x10. For 12345678: logical = 256*12 +
