@@ -124,13 +124,15 @@ public class Month
 
     /// <summary>
     /// Fills the undefined year, month or day fields of a wildcard date with the given date's
-    /// values.
+    /// values. A day past the month's end is clamped, as for seasons.
     /// </summary>
     private DateTime CorrectDate(DlmsDate date, int year, int month, int day)
     {
         var y = date.Undefined.HasFlag(DateTimeUndefined.Year) ? year : date.Year;
         var m = date.Undefined.HasFlag(DateTimeUndefined.Month) ? month : date.Month;
-        var newDate = new DlmsDate((ushort)y, (byte)m, (byte)(date.Undefined.HasFlag(DateTimeUndefined.DayOfMonth) ? day : date.Day), 1, date.Undefined);
+        var d = date.Undefined.HasFlag(DateTimeUndefined.DayOfMonth) ? day : date.Day;
+        d = Math.Min(d, DateTime.DaysInMonth(y, m));
+        var newDate = new DlmsDate((ushort)y, (byte)m, (byte)d, 1, date.Undefined);
         return new DateTime(newDate.Year, newDate.Month, newDate.Day, 0, 0, 0).Date;
     }
 
