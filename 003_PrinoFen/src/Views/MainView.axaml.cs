@@ -49,7 +49,7 @@ namespace PrinoFen.Views
             // and nothing is copied.
             var messages = LogBox.SelectedItems as ObservableCollection<LogMessage>;
 
-            new Task(async () =>
+            Dispatcher.UIThread.InvokeAsync(async () =>
             {
                 if (messages != null)
                 {
@@ -60,7 +60,7 @@ namespace PrinoFen.Views
                         return x.Message;
                     }).ToArray()));
                 }
-            }).Start();
+            });
         }
 
         private void ScrollLogDown()
