@@ -172,7 +172,14 @@ public partial class EnergyViewModel : PageModelBase
             if(path is null)
                 return;
             var csv = await CreateCsv();
-            File.WriteAllText(path, csv, Encoding.UTF8);
+            try
+            {
+                File.WriteAllText(path, csv, Encoding.UTF8);
+            }
+            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
+            {
+                System.Diagnostics.Debug.WriteLine(ex);
+            }
         }
     }
 }

@@ -60,7 +60,14 @@ public partial class NetworkParametersView : UserControl
         MainView.Arrange(new Avalonia.Rect(viewPort));
 
         bitmap.Render(MainView);
-        bitmap.Save(path);
+        try
+        {
+            bitmap.Save(path);
+        }
+        catch (Exception ex) when (ex is System.IO.IOException or UnauthorizedAccessException)
+        {
+            System.Diagnostics.Debug.WriteLine(ex);
+        }
     }
 
     public async void ClickHandler(object sender, RoutedEventArgs args)
@@ -86,7 +93,14 @@ public partial class NetworkParametersView : UserControl
                 return;
 
             var report = new NetworkParametersReport();
-            report.Save(model.Table.Items, model.Table.PassportInformation, Chart, path);
+            try
+            {
+                report.Save(model.Table.Items, model.Table.PassportInformation, Chart, path);
+            }
+            catch (Exception ex) when (ex is System.IO.IOException or UnauthorizedAccessException)
+            {
+                System.Diagnostics.Debug.WriteLine(ex);
+            }
         }
     }
     
