@@ -167,14 +167,13 @@ public class PowerQualityReport
     }
 
     /// <summary>
-    /// Number, start, end, duration, depth and voltage of each event; rows the models left empty
-    /// (events without a duration) are skipped.
+    /// Number, start, end, duration, depth and voltage of each event.
     /// </summary>
     private void EventList(string[][] events)
     {
         Table([30, 110, 110, 70, 105, 110],
             ["№", StringResources.QualityReportStart, StringResources.QualityReportEnd, "Δt, s", "δU, %", "U, V"],
-            events.Where(row => row != null));
+            events);
     }
 
     private void NewPage()

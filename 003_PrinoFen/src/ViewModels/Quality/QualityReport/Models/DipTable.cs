@@ -81,9 +81,9 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
         {
             var result = _profile.Where(unit => unit.Event == VoltageProfileEvent.Dip && unit.Timestamp.ToSystemDateTime() >= StartTime && unit.Timestamp.ToSystemDateTime() <= EndTime).ToList();
             int j = 0;
-            // The array is sized for every dip in the period, but entries without a duration are
-            // skipped and leave null slots at the end.
-            string[][] strings = new string[result.Count][];
+            // The array is sized to the dips that have a duration, since dips without one are
+            // skipped.
+            string[][] strings = new string[result.Count(item => item.DurationOfDipOvervoltage is not null)][];
             foreach (var item in result)
             {
                 if (item.DurationOfDipOvervoltage is not null)

@@ -46,7 +46,7 @@ namespace PrinoFen.ViewModels.Quality.QualityReport.Models
                         item.Timestamp.ToSystemDateTime().AddMilliseconds(-item.DurationOfDipOvervoltage.Value).ToString("G"),
                         item.Timestamp.ToSystemDateTime().ToString("G"),
                         (((double?)item.DurationOfDipOvervoltage)/1000).ToString(),
-                        item.DepthOfDipOvervoltage.ToString(),
+                        item.DepthOfDipOvervoltage?.ToString() ?? string.Empty,
                         item.VoltageOfAnyPhase.ToString()
                     };
                     // Advances only for rows that were written, so row numbers run 1, 2, 3 without
