@@ -78,6 +78,9 @@ public class ConfigurationLoadTimeInterfacesJobTests
             await disconnect.Update();
             Assert.Equal(ControlMode.Mode3, disconnect.ControlModels.Value.Value);
             Assert.Equal(new[] { 0, 3, 4, 6 }, disconnect.ControlModels.Modes.Where(m => m.IsSupported).Select(m => (int)m.Mode));
+            // Mode 6 is mode 3 with local reconnection (h).
+            var options = disconnect.ControlModels.Modes.ToDictionary(m => m.Mode, m => m.Options);
+            Assert.Equal(options[ControlMode.Mode3] | ControlModeOptions.H, options[ControlMode.Mode6]);
 
             SelectMode(disconnect.ControlModels, ControlMode.Mode4);
             await disconnect.Write();

@@ -12,6 +12,7 @@ using PrinoFen.ViewModels.MainView;
 using PrinoFen.ViewModels.PassportInformation;
 using PrinoFen.ViewModels.Settings.ConnectionSettings;
 using PrinoFen.ViewModels.Settings.ConnectionSettings.PasswordSettings;
+using PrinoFen.ViewModels.Settings.ConnectionSettings.ServerAddressSettings;
 using Xunit;
 
 namespace PrinoFen.Tests.Jobs;
@@ -135,6 +136,37 @@ public class ConnectionJobTests
         Assert.Equal(17, reopened.ServerAddressSettings.AddressSettings.PhysicalAddress);
         Assert.Equal(7000, reopened.OtherSettings.ResponseTimeout);
         Connection.ServerAddressSettings.AddressSettings.PhysicalAddress = 16;
+    }
+
+    /// <summary>
+    /// The server address from an eight-digit serial that starts with a zero: digits 01 and 45 give
+    /// the logical part, 23 and 67 the physical, each plus 0x10.
+    /// </summary>
+    [AvaloniaFact]
+    public async Task Job08_SerialAddress_KeepsALeadingZero_AndConnects()
+    {
+        await AppHost.StartAsync();
+        var address = Connection.ServerAddressSettings;
+        address.SelectedAddressSource = address.AddressSources.First(s => s.AddressSource == AddressSourceType.Serial);
+        address.SerialSettings.Serial = "01234567";
+        try
+        {
+            Assert.Equal(((256u + 45 + 0x10) << 14) | (256u * 23 + 67 + 0x10), address.GetServerAddress()!.Address);
+            ClearPassport();
+            var meter = await AppHost.ConnectTcpAsync();
+            try
+            {
+                Assert.True(await PassportShows("012345678"));
+            }
+            finally
+            {
+                await AppHost.DisconnectAsync(meter);
+            }
+        }
+        finally
+        {
+            address.SelectedAddressSource = address.AddressSources[0];
+        }
     }
 
     [AvaloniaFact]

@@ -356,6 +356,13 @@ public class TariffGroupJobTests
         int? Profile(int month, int day) => page.Calendar[month - 1].Days[day - 1].CurrentTemplate?.DayModel.Index;
         // 9 and 10 March 2027 are a Tuesday and a Wednesday; 1 June a Tuesday (week 2: day 1).
         Assert.Equal(new int?[] { null, 2, 2, 1, 1 }, new[] { Profile(3, 9), Profile(3, 10), Profile(5, 31), Profile(6, 1), Profile(12, 15) });
+
+        // A special day on 29 February of any year, in a year without that day, leaves the calendar whole.
+        page.SpecialDay.AddDay();
+        Pick(page.SpecialDay.Days[1].DatePicker, "29", 2, "-");
+        page.SpecialDay.Days[1].SelectedDayIndex = "1";
+        page.ApplyToCalendar();
+        Assert.Equal(1, Profile(12, 15));
     }
 
     /// <summary>
