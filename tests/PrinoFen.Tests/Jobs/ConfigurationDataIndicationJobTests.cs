@@ -23,7 +23,7 @@ using Xunit;
 namespace PrinoFen.Tests.Jobs;
 
 /// <summary>
-/// Jobs 51-63: user data (metering point, transformation coefficients), pulse output, archive
+/// User data (metering point, transformation coefficients), pulse output, archive
 /// settings (reset, load-profile periods, billing day), push setup, average-power period,
 /// resistance and indication (modes and their *.iti file, LCD, tamper). Each value is written
 /// through its page and read back after a reconnect to the same stand-in.

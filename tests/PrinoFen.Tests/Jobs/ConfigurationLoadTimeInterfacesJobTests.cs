@@ -15,7 +15,7 @@ using Xunit;
 namespace PrinoFen.Tests.Jobs;
 
 /// <summary>
-/// Jobs 36-50: load control (disconnector mode, relay, limiters, automatic switch-on count), time
+/// Load control (disconnector mode, relay, limiters, automatic switch-on count), time
 /// (clock and zone, soft shift, summer time, SNTP settings and sync) and interfaces (optical port,
 /// RS-485, GSM and its reset, Ethernet, protocol manager). Each value is written through the page
 /// and read back after a reconnect to the same stand-in.

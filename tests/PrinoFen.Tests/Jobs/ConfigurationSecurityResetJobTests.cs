@@ -21,7 +21,7 @@ using Xunit;
 namespace PrinoFen.Tests.Jobs;
 
 /// <summary>
-/// Jobs 64-72 and 76-79: the password page (passwords, security setup, policy, suite, key change),
+/// The password page (passwords, security setup, policy, suite, key change),
 /// current readings (resets, angle direction), gateway, event journal reset, thresholds, day zones
 /// and IEC settings, each written and read back after a reconnect.
 /// </summary>

@@ -18,7 +18,7 @@ using Xunit;
 namespace PrinoFen.Tests.Jobs;
 
 /// <summary>
-/// Jobs 8-18: the connection page as the app's container builds it, against the meter stand-in over
+/// The connection page as the app's container builds it, against the meter stand-in over
 /// TCP, the app's TCP-server mode, and serial, optical and CSD links on a pty pair from socat.
 /// </summary>
 public class ConnectionJobTests
@@ -114,7 +114,7 @@ public class ConnectionJobTests
         IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(e => e.Port == port);
 
     [AvaloniaFact]
-    public async Task Job08_ConnectionSettings_AreReadBackAfterARestart()
+    public async Task ConnectionSettings_AreReadBackAfterARestart()
     {
         await AppHost.StartAsync();
         SelectInterface(InterfaceType.Csd);
@@ -143,7 +143,7 @@ public class ConnectionJobTests
     /// the logical part, 23 and 67 the physical, each plus 0x10.
     /// </summary>
     [AvaloniaFact]
-    public async Task Job08_SerialAddress_KeepsALeadingZero_AndConnects()
+    public async Task SerialAddress_KeepsALeadingZero_AndConnects()
     {
         await AppHost.StartAsync();
         var address = Connection.ServerAddressSettings;
@@ -170,7 +170,7 @@ public class ConnectionJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job09_OpticalPort_ConnectsWithoutSecurity()
+    public async Task OpticalPort_ConnectsWithoutSecurity()
     {
         using var pty = await StartPtyMeter();
         SelectInterface(InterfaceType.Optoport);
@@ -191,7 +191,7 @@ public class ConnectionJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job10_Rs485_ConnectsWithTheReaderPassword()
+    public async Task Rs485_ConnectsWithTheReaderPassword()
     {
         using var pty = await StartPtyMeter();
         SelectInterface(InterfaceType.Rs);
@@ -211,7 +211,7 @@ public class ConnectionJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job11_TcpClient_ConnectsWithAes_RemembersAddresses_RefusesAnEmptyAddress()
+    public async Task TcpClient_ConnectsWithAes_RemembersAddresses_RefusesAnEmptyAddress()
     {
         await AppHost.StartAsync();
         Connection.PasswordSettings.SelectedSecuritySuite = Connection.PasswordSettings.SecuritySuites
@@ -244,7 +244,7 @@ public class ConnectionJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job12_TcpServer_WaitsWithTheOverlay_CancelStopsIt_MeterDialsIn()
+    public async Task TcpServer_WaitsWithTheOverlay_CancelStopsIt_MeterDialsIn()
     {
         await AppHost.StartAsync();
         var port = FreePort();
@@ -280,7 +280,7 @@ public class ConnectionJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job13_Csd_DialsTheModemAndConnectsWithKuznyechik()
+    public async Task Csd_DialsTheModemAndConnectsWithKuznyechik()
     {
         using var pty = await StartPtyMeter(modem: true);
         SelectInterface(InterfaceType.Csd);
@@ -303,7 +303,7 @@ public class ConnectionJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job14_Disconnect_ClearsTheConnectionState()
+    public async Task Disconnect_ClearsTheConnectionState()
     {
         await AppHost.StartAsync();
         ClearPassport();
@@ -327,7 +327,7 @@ public class ConnectionJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job15_TestConnection_PassesOnTheMetersLinkAndFailsWithoutOne_WrongPasswordRefused()
+    public async Task TestConnection_PassesOnTheMetersLinkAndFailsWithoutOne_WrongPasswordRefused()
     {
         await AppHost.StartAsync();
         var meter = await Task.Run(() =>
@@ -367,7 +367,7 @@ public class ConnectionJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job16_Ping_AnswersForTheTcpAddress()
+    public async Task Ping_AnswersForTheTcpAddress()
     {
         var meter = await AppHost.ConnectTcpAsync();
         try
@@ -385,7 +385,7 @@ public class ConnectionJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job17_ResetSettings_RestoresTheDefaultsAndStoresThem()
+    public async Task ResetSettings_RestoresTheDefaultsAndStoresThem()
     {
         await AppHost.StartAsync();
         SelectInterface(InterfaceType.TCP);
@@ -406,7 +406,7 @@ public class ConnectionJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job18_Passport_WithoutSecurity_ReadsOnlyTheClock()
+    public async Task Passport_WithoutSecurity_ReadsOnlyTheClock()
     {
         await AppHost.StartAsync();
         ClearPassport();

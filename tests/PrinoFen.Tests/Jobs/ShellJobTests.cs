@@ -30,7 +30,7 @@ using Xunit;
 namespace PrinoFen.Tests.Jobs;
 
 /// <summary>
-/// Jobs 1-3, 5-7 and 35: the shell the app's container builds (splash, menu, log panel, preferences,
+/// The shell the app's container builds (splash, menu, log panel, preferences,
 /// About, notifications), against the meter stand-in where a meter is needed.
 /// </summary>
 public class ShellJobTests
@@ -51,7 +51,7 @@ public class ShellJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job01_Splash_LoadsTheDriversThenHides()
+    public async Task Splash_LoadsTheDriversThenHides()
     {
         var splash = new InitAppViewModel();
         Assert.True(splash.IsLoading);
@@ -66,7 +66,7 @@ public class ShellJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job02_Menu_OpensEveryPage_AndFollowsTheMovesToPassportAndNotifications()
+    public async Task Menu_OpensEveryPage_AndFollowsTheMovesToPassportAndNotifications()
     {
         var main = await AppHost.StartAsync();
         var menu = main.MainMenu!;
@@ -96,7 +96,7 @@ public class ShellJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job03_LogPanel_ShowsPausesCopiesAndWritesTheFile()
+    public async Task LogPanel_ShowsPausesCopiesAndWritesTheFile()
     {
         var main = await AppHost.StartAsync();
         // The main view's splash loads the drivers again; wait for it before the next test connects.
@@ -149,7 +149,7 @@ public class ShellJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job05_06_LanguageAndUnits_AreSavedAndAppliedAfterARestart()
+    public async Task LanguageAndUnits_AreSavedAndAppliedAfterARestart()
     {
         var preferences = AppHost.Get<AppPreferencesViewModel>();
         var energyUnits = preferences.UnitSettings[3];
@@ -192,7 +192,7 @@ public class ShellJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job07_About_ShowsTheVersionLine()
+    public async Task About_ShowsTheVersionLine()
     {
         var main = await AppHost.StartAsync();
         main.MainMenu!.SelectedItem = main.MainMenu.MenuItems.SelectMany(i => i.Childs).First(i => i.ViewModel == typeof(AboutViewModel));
@@ -208,7 +208,7 @@ public class ShellJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job35_PushedNotification_ShowsWithTheBadge_AndClears()
+    public async Task PushedNotification_ShowsWithTheBadge_AndClears()
     {
         var main = await AppHost.StartAsync();
         var notifications = AppHost.Get<NotificationViewModel>();

@@ -28,7 +28,7 @@ using Xunit;
 namespace PrinoFen.Tests.Jobs;
 
 /// <summary>
-/// Jobs 80-85: the tariff schedule (read, edit, *.its, write now or at a date) and the group
+/// The tariff schedule (read, edit, *.its, write now or at a date) and the group
 /// operations (write from *.iwc with a status per unit, read into a ZIP), then the rules they rest
 /// on: the calendar preview, the date encoding of seasons and special days, the *.iwc round trip.
 /// File dialogs answer with a path the test chooses, as a user would pick it.
@@ -120,7 +120,7 @@ public class TariffGroupJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job80_Read_ShowsTheMetersSchedule()
+    public async Task Read_ShowsTheMetersSchedule()
     {
         var meter = await ConnectAsync();
         try
@@ -142,7 +142,7 @@ public class TariffGroupJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job81_Edit_RefusesOverlappingMarks_AndShowsTheCalendar()
+    public async Task Edit_RefusesOverlappingMarks_AndShowsTheCalendar()
     {
         await AppHost.StartAsync();
         var page = Tariff;
@@ -171,7 +171,7 @@ public class TariffGroupJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job82_ItsFile_SavedAndOpenedAgain()
+    public async Task ItsFile_SavedAndOpenedAgain()
     {
         await AppHost.StartAsync();
         using var files = new FileDialogs();
@@ -189,7 +189,7 @@ public class TariffGroupJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job83_Write_NowAndAtADate_ReadBack()
+    public async Task Write_NowAndAtADate_ReadBack()
     {
         var meter = await ConnectAsync();
         try
@@ -226,7 +226,7 @@ public class TariffGroupJobTests
     }
 
     [AvaloniaFact]
-    public async Task Job84_GroupWrite_FromIwc_StatusPerUnit()
+    public async Task GroupWrite_FromIwc_StatusPerUnit()
     {
         var meter = await ConnectAsync();
         using var files = new FileDialogs();
@@ -263,6 +263,8 @@ public class TariffGroupJobTests
             clock.TimeZoneIntValue = 120;
             Overlay<ImpulseViewModel>(write.ImpulseSettingsUnit.OpenSelector).Modes[2].IsSelected = true;
             var limiters = Overlay<LimitersObjectViewModel>(write.LimiterSettingsUnit.OpenSelector);
+            // Rows an earlier test left would end the wait before the read is done.
+            limiters.Models.Clear();
             limiters.Read();
             await Until(() => limiters.Models.Count > 0);
             limiters.Models[0].MinOverThresholdDuration.Value = 30;
@@ -292,7 +294,7 @@ public class TariffGroupJobTests
     /// draw; the PDF was checked in the running app. Here: journals and an archive for a range.
     /// </summary>
     [AvaloniaFact]
-    public async Task Job85_GroupRead_PacksCsvIntoAZip()
+    public async Task GroupRead_PacksCsvIntoAZip()
     {
         var meter = await ConnectAsync();
         using var files = new FileDialogs();

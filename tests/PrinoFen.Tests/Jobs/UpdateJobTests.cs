@@ -18,9 +18,9 @@ using Xunit;
 namespace PrinoFen.Tests.Jobs;
 
 /// <summary>
-/// Jobs 4 and 73-75 against the update stand-ins (stubs/UpdateServers), listening where the app's
-/// URLs point: updates.example:443 (https) and firmware.example:30990, which .ci/run maps to
-/// 127.0.0.1, with a certificate it makes the machine trust.
+/// The application and firmware updates against the update stand-ins (stubs/UpdateServers),
+/// listening where the app's URLs point: updates.example:443 (https) and firmware.example:30990,
+/// which .ci/run maps to 127.0.0.1, with a certificate it makes the machine trust.
 /// </summary>
 public class UpdateJobTests
 {
