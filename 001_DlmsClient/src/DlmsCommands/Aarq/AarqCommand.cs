@@ -15,7 +15,7 @@ namespace Dlms.Client.DlmsCommands.Aarq
         public ApplicationContextName ContextName { get; private set; }        
         public ACSERequirements ACSERequirements { get; private set; }
         public SecurityMechanismName Mechanism { get; private set; }
-        public СallingAuthenticationValue СallingAuthentication { get; private set; }
+        public CallingAuthenticationValue CallingAuthentication { get; private set; }
         public UserInformationRequest Information { get; private set; }
         
 
@@ -24,7 +24,7 @@ namespace Dlms.Client.DlmsCommands.Aarq
             ContextName = new ApplicationContextName(session);            
             ACSERequirements = new ACSERequirements(session);
             Mechanism = new SecurityMechanismName(session);
-            СallingAuthentication = new СallingAuthenticationValue(session);
+            CallingAuthentication = new CallingAuthenticationValue(session);
             Information = new UserInformationRequest(session);
         }
 
@@ -40,7 +40,7 @@ namespace Dlms.Client.DlmsCommands.Aarq
             data.AddRange(ContextName.GetData());
             data.AddRange(ACSERequirements.GetData());
             data.AddRange(Mechanism.GetData());            
-            data.AddRange(СallingAuthentication.GetData());
+            data.AddRange(CallingAuthentication.GetData());
             data.AddRange(Information.GetData());
 
             // One length byte, so the body must stay under 256 bytes or the length wraps.

@@ -6,15 +6,15 @@ namespace Dlms.Client.DlmsCommands.Aarq
     /// <summary>
     /// Calling authentication value of the AARQ, sent as a context-tagged choice with tag 0x80.
     /// </summary>
-    public class СallingAuthenticationValue
+    public class CallingAuthenticationValue
     {
-        private static byte СallingAuthenticationValueId = 0xAC;
+        private static byte CallingAuthenticationValueId = 0xAC;
 
         public SecurityMechanism SecurityMechanism { get; private set; }
         public byte[] Password { get;  private set; }
         public byte[] Challenge { get; private set; }
 
-        public СallingAuthenticationValue(DlmsSession session)
+        public CallingAuthenticationValue(DlmsSession session)
         {
             SecurityMechanism = session.SecurityMechanism;
             Password = session.Password;
@@ -31,7 +31,7 @@ namespace Dlms.Client.DlmsCommands.Aarq
 
             // Low-level authentication sends the password; every other mechanism sends the
             // client-to-server challenge.
-            return BerHelper.Create(СallingAuthenticationValueId, 
+            return BerHelper.Create(CallingAuthenticationValueId, 
                 BerHelper.Create(0x80, SecurityMechanism == SecurityMechanism.Low ? Password : Challenge));
         }
     }
