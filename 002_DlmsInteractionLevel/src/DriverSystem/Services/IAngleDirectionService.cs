@@ -1,4 +1,4 @@
-using Dlms.InteractionLevel.DriverSystem.Services.Models.СurrentReadings;
+using Dlms.InteractionLevel.DriverSystem.Services.Models.CurrentReadings;
 
 namespace Dlms.InteractionLevel.DriverSystem.Services;
 

@@ -1,6 +1,6 @@
 using Dlms.Client.DlmsObjectModels;
 using Dlms.InteractionLevel.DlmsObjectModels.Objects;
-using Dlms.InteractionLevel.DriverSystem.Services.Models.СurrentReadings;
+using Dlms.InteractionLevel.DriverSystem.Services.Models.CurrentReadings;
 
 namespace Dlms.InteractionLevel.DriverSystem.Services.Stem;
 

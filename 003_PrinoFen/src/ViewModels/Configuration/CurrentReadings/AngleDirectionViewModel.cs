@@ -1,9 +1,9 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using Dlms.DriverSystem;
-using Dlms.InteractionLevel.DriverSystem.Services.Models.СurrentReadings;
+using Dlms.InteractionLevel.DriverSystem.Services.Models.CurrentReadings;
 using PrinoFen.Managers;
-using PrinoFen.Managers.Services.Configuration.СurrentReadings;
+using PrinoFen.Managers.Services.Configuration.CurrentReadings;
 using System.Threading.Tasks;
 
 namespace PrinoFen.ViewModels.Configuration.CurrentReadings;

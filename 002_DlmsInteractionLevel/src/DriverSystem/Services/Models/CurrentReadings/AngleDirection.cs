@@ -1,4 +1,4 @@
-namespace Dlms.InteractionLevel.DriverSystem.Services.Models.СurrentReadings
+namespace Dlms.InteractionLevel.DriverSystem.Services.Models.CurrentReadings
 {
     /// <summary>
     /// Направление вычисления угла сдвига фаз

@@ -1,10 +1,10 @@
 using System.Threading.Tasks;
-using Dlms.InteractionLevel.DriverSystem.Services.Models.СurrentReadings;
+using Dlms.InteractionLevel.DriverSystem.Services.Models.CurrentReadings;
 using PrinoFen.Assets;
 using PrinoFen.Helpers;
 using PrinoFen.Managers;
 
-namespace PrinoFen.Managers.Services.Configuration.СurrentReadings;
+namespace PrinoFen.Managers.Services.Configuration.CurrentReadings;
 
 /// <summary>
 /// Reads and writes the angle direction setting through the driver's service.
