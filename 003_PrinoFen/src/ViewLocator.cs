@@ -124,7 +124,7 @@ public class ViewLocator : IDataTemplate
         [typeof(IndicationSettingsViewModel)] = () => new IndicationSettingsView(),
         [typeof(ResetEventProfilesListViewModel)] = () => new ResetEventProfilesListView(),
         [typeof(ImpulseViewModel)] = () => new ImpulseView(),
-        [typeof(TransformationСoefficientsConfigurationViewModel)] = () => new TransformationСoefficientsConfigurationView(),
+        [typeof(TransformationCoefficientsConfigurationViewModel)] = () => new TransformationCoefficientsConfigurationView(),
         [typeof(MeteringPointDataViewModel)] = () => new MeteringPointDataView(),
         [typeof(OptoportSettingsViewModel)] = () => new OptoportSettingsView(),
         [typeof(EthernetSettingsViewModel)] = () => new EthernetSettingsView(),

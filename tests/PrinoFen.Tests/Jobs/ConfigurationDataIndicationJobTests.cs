@@ -79,7 +79,7 @@ public class ConfigurationDataIndicationJobTests
             point.Data = "PS-77/Kv-12";
             Assert.True(await point.Write());
 
-            var ratios = page.TransformationСoefficientsConfiguration;
+            var ratios = page.TransformationCoefficientsConfiguration;
             ratios.AmperageTransformationCoefficient = 150;
             ratios.VoltageTransformationCoefficient = 100;
             ratios.ApplyTransformationRatios.Value = true;

@@ -237,7 +237,7 @@ public class TariffGroupJobTests
             WriteGroupOperationBaseUnitModel[] units =
             [
                 write.TariffScheduleUnit, write.EventProfileResetUnit, write.ArchiveProfileResetUnit, write.LoadProfilePeriod,
-                write.SecondLoadProfilePeriod, write.ArchiveBillingPeriodUnit, write.TransformationСoefficientsConfigurationUnit,
+                write.SecondLoadProfilePeriod, write.ArchiveBillingPeriodUnit, write.TransformationCoefficientsConfigurationUnit,
                 write.SntpSetingsConfigurationUnit, write.ClockSetupUnit, write.OtherClockSettingsUnit, write.ProtocolManagerSettingsUnit,
                 write.OptoportSettingsUnit, write.RsSettingsUnit, write.GsmSettingsUnit, write.EthernetSettingsUnit,
                 write.ImpulseSettingsUnit, write.LimiterSettingsUnit, write.TheresholdsSettingsUnit,

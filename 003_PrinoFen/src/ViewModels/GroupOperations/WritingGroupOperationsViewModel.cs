@@ -49,7 +49,7 @@ namespace PrinoFen.ViewModels.GroupOperations
         public ArchiveRecordingPeriodUnit SecondLoadProfilePeriod { get; }
         public ArchiveProfileResetUnit ArchiveProfileResetUnit { get; }
         public ArchiveBillingPeriodUnit ArchiveBillingPeriodUnit { get; }
-        public TransformationСoefficientsConfigurationUnit TransformationСoefficientsConfigurationUnit { get; }
+        public TransformationCoefficientsConfigurationUnit TransformationCoefficientsConfigurationUnit { get; }
 
         public SntpSetingsConfigurationUnit SntpSetingsConfigurationUnit { get; }
         public ClockSetupUnit ClockSetupUnit { get; }
@@ -124,7 +124,7 @@ namespace PrinoFen.ViewModels.GroupOperations
 
             ArchiveBillingPeriodUnit = new(Show);
 
-            TransformationСoefficientsConfigurationUnit = new(Show);
+            TransformationCoefficientsConfigurationUnit = new(Show);
 
             SntpSetingsConfigurationUnit = new(Show);
 
@@ -160,7 +160,7 @@ namespace PrinoFen.ViewModels.GroupOperations
                 LoadProfilePeriod,
                 SecondLoadProfilePeriod,
                 ArchiveBillingPeriodUnit,
-                TransformationСoefficientsConfigurationUnit,
+                TransformationCoefficientsConfigurationUnit,
                 SntpSetingsConfigurationUnit,
                 ClockSetupUnit,
                 OtherClockSettingsUnit,

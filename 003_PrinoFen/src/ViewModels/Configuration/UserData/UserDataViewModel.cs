@@ -8,7 +8,7 @@ public class UserDataViewModel : PageModelBase
 {
     public MeteringPointDataViewModel MeteringPointData { get; } = new();
     
-    public TransformationСoefficientsConfigurationViewModel TransformationСoefficientsConfiguration { get; } = new();
+    public TransformationCoefficientsConfigurationViewModel TransformationCoefficientsConfiguration { get; } = new();
     public UserDataViewModel()
     {
     }

@@ -7,7 +7,7 @@ namespace PrinoFen.Views.Configuration.UserData
         public UserDataView()
         {
             // Loads the XAML, whose runtime bindings expect
-            // TransformationСoefficientsConfiguration and MeteringPointData on the DataContext.
+            // TransformationCoefficientsConfiguration and MeteringPointData on the DataContext.
             InitializeComponent();
         }
     }

@@ -9,7 +9,7 @@ using PrinoFen.ViewModels.Shared;
 
 namespace PrinoFen.ViewModels.Configuration.UserData;
 
-public partial class TransformationСoefficientsConfigurationViewModel : BaseWriteGroupOperationSettingsViewModel
+public partial class TransformationCoefficientsConfigurationViewModel : BaseWriteGroupOperationSettingsViewModel
 {
     private readonly TransformationCoefficientsConfigurationService _service = new();
 

@@ -9,17 +9,17 @@ using System.Threading.Tasks;
 
 namespace PrinoFen.ViewModels.GroupOperations;
 
-public partial class TransformationСoefficientsConfigurationUnit : WriteGroupOperationBaseUnitModel
+public partial class TransformationCoefficientsConfigurationUnit : WriteGroupOperationBaseUnitModel
 {
     /// <summary>
     /// The editor is hosted without its own controls because this unit drives the write.
     /// </summary>
-    private readonly TransformationСoefficientsConfigurationViewModel _model = new() { IsControlsVisible = false };
+    private readonly TransformationCoefficientsConfigurationViewModel _model = new() { IsControlsVisible = false };
     [ObservableProperty]
     protected string _description = string.Empty;
     private readonly Action<BaseWriteGroupOperationSettingsViewModel> _showViewCallback;
 
-    public TransformationСoefficientsConfigurationUnit(Action<BaseWriteGroupOperationSettingsViewModel> showViewCallback)
+    public TransformationCoefficientsConfigurationUnit(Action<BaseWriteGroupOperationSettingsViewModel> showViewCallback)
     {
         _showViewCallback = showViewCallback;
     }

@@ -2,9 +2,9 @@ using Avalonia.Controls;
 
 namespace PrinoFen.Views.Configuration.UserData
 {
-    public partial class TransformationСoefficientsConfigurationView : UserControl
+    public partial class TransformationCoefficientsConfigurationView : UserControl
     {
-        public TransformationСoefficientsConfigurationView()
+        public TransformationCoefficientsConfigurationView()
         {
             // Loads the XAML layout, whose bindings expect the matching view-model DataContext.
             InitializeComponent();
