@@ -281,7 +281,7 @@ internal class Association
         var tag = data.Pop();
         var type = data.Pop();
         var invoke = data.Pop();
-        if (tag == (byte)CommandTag.ActionRequest && type == 1 && IsHls(data))
+        if (tag == (byte)CommandTag.ActionRequest && type == (byte)CommandSubType.Normal && IsHls(data))
             return Hls(invoke, data);
 
         // Until pass 3/4 has succeeded, an HLS association serves nothing else.
@@ -289,7 +289,7 @@ internal class Association
         return tag switch
         {
             (byte)CommandTag.GetRequest => allowed ? Get(type, invoke, data) : GetError(invoke, ErrorCode.ReadWriteDenied),
-            (byte)CommandTag.SetRequest => allowed ? Set(type, invoke, data) : new byte[] { (byte)CommandTag.SetResponse, 1, invoke, (byte)ErrorCode.ReadWriteDenied },
+            (byte)CommandTag.SetRequest => allowed ? Set(type, invoke, data) : new byte[] { (byte)CommandTag.SetResponse, (byte)CommandSubType.Normal, invoke, (byte)ErrorCode.ReadWriteDenied },
             _ => allowed ? Action(invoke, data) : ActionResult(invoke, ErrorCode.ReadWriteDenied, null),
         };
     }
@@ -362,7 +362,7 @@ internal class Association
         var encoded = value!.GetData();
         int limit = Math.Max(64, Math.Min(MaxPdu, _clientMaxPdu) - 32);
         if (encoded.Count <= limit)
-            return new byte[] { (byte)CommandTag.GetResponse, 1, invoke, 0 }.Concat(encoded).ToArray();
+            return new byte[] { (byte)CommandTag.GetResponse, (byte)CommandSubType.Normal, invoke, 0 }.Concat(encoded).ToArray();
 
         _getBlocks = new Queue<byte[]>(encoded.Chunk(limit));
         _getBlockNumber = 0;
@@ -376,7 +376,7 @@ internal class Association
     {
         var block = _getBlocks!.Dequeue();
         _getBlockNumber++;
-        var reply = new List<byte> { (byte)CommandTag.GetResponse, 2, invoke, _getBlocks.Count == 0 ? (byte)1 : (byte)0 };
+        var reply = new List<byte> { (byte)CommandTag.GetResponse, (byte)CommandSubType.NextDataBlock, invoke, _getBlocks.Count == 0 ? (byte)1 : (byte)0 };
         reply.AddUint32ValueWithoutSize(_getBlockNumber);
         reply.Add(0);
         HdlcDataHelper.AddLength(reply, block.Length);
@@ -385,7 +385,7 @@ internal class Association
     }
 
     private static byte[] GetError(byte invoke, ErrorCode error) =>
-        new byte[] { (byte)CommandTag.GetResponse, 1, invoke, 1, (byte)error };
+        new byte[] { (byte)CommandTag.GetResponse, (byte)CommandSubType.Normal, invoke, 1, (byte)error };
 
     /// <summary>
     /// Set normal (1), with first data block (2) and with data block (3); blocks are joined and
@@ -393,12 +393,12 @@ internal class Association
     /// </summary>
     private byte[] Set(byte type, byte invoke, List<byte> data)
     {
-        if (type == 1)
+        if (type == (byte)CommandSubType.Normal)
         {
             var (classId, obis, attribute) = Descriptor(data);
             data.Pop();
             var result = _meter.Store.Set(classId, obis, attribute, new ApduObject(data));
-            return new byte[] { (byte)CommandTag.SetResponse, 1, invoke, (byte)result };
+            return new byte[] { (byte)CommandTag.SetResponse, (byte)CommandSubType.Normal, invoke, (byte)result };
         }
 
         if (type == 2)
@@ -411,7 +411,7 @@ internal class Association
         bool last = data.Pop() != 0;
         var number = data.PopUInt32();
         if (_setData == null)
-            return new byte[] { (byte)CommandTag.SetResponse, 1, invoke, (byte)ErrorCode.NoLongSetInProgress };
+            return new byte[] { (byte)CommandTag.SetResponse, (byte)CommandSubType.Normal, invoke, (byte)ErrorCode.NoLongSetInProgress };
         _setData.AddRange(data.Pop(data.GetObjectCount()));
 
         var reply = new List<byte> { (byte)CommandTag.SetResponse };
@@ -450,7 +450,7 @@ internal class Association
     /// </summary>
     private static byte[] ActionResult(byte invoke, ErrorCode error, ApduObject? value)
     {
-        var reply = new List<byte> { (byte)CommandTag.ActionResponse, 1, invoke, (byte)error };
+        var reply = new List<byte> { (byte)CommandTag.ActionResponse, (byte)CommandSubType.Normal, invoke, (byte)error };
         if (value == null)
         {
             reply.Add(0);
