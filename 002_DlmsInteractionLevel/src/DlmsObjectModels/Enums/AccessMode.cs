@@ -12,6 +12,5 @@ public enum AccessMode
     ReadWrite,
     AuthenticatedRead,
     AuthenticatedWrite,
-    AuthenticatedReadWrite,
-    None = NoAccess
+    AuthenticatedReadWrite
 }
