@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Globalization;
 using System.Threading;
 using Avalonia;
@@ -73,13 +74,18 @@ public class App : Application
         // Without this line you will get duplicate validations from both Avalonia and CT
         BindingPlugins.DataValidators.RemoveAt(0);
         // Upgrades run before culture loading and before any view model is resolved, so everything
-        // created below reads the upgraded values.
+        // created below reads the upgraded values. They run only while this version has no settings
+        // file of its own: Upgrade copies the previous version's values, which would otherwise
+        // replace every change made since the update.
         // The user settings live under the local application data folder; on Linux a missing
         // ~/.local/share would make Upgrade fail, so the folder is created first.
         Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
-        AppPreferencesSettings.Default.Upgrade();
-        ConnectionSettings.Default.Upgrade();
-        ArchiveSettings.Default.Upgrade();
+        if (!File.Exists(ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath))
+        {
+            AppPreferencesSettings.Default.Upgrade();
+            ConnectionSettings.Default.Upgrade();
+            ArchiveSettings.Default.Upgrade();
+        }
         // Culture is set before the main view model and views are created, so localized resources
         // resolve in the chosen language from the start.
         LoadCulture();
