@@ -140,13 +140,13 @@ namespace Dlms.InteractionLevel.DataTypes
         }
 
         /// <summary>
-        /// Joins the integer and fractional digits as text; afterPoint under 10 gets a leading
-        /// zero, so 12 and 5 give 1205, read with Scaler -accuracy.
+        /// Joins the integer and fractional digits as text; afterPoint is padded with leading zeros
+        /// to accuracy digits, so 12 and 5 give 1205 for accuracy 2, read with Scaler -accuracy.
         /// </summary>
         public ScalableValue(long integer, byte afterPoint, int accuracy, DlmsUnit unit,
             AdditionalScaler additionalScaler = AdditionalScaler.None)
         {
-            this.IntegerValue = long.Parse(integer.ToString() + (afterPoint < 10 ? "0" : "") + afterPoint.ToString());
+            this.IntegerValue = long.Parse(integer.ToString() + afterPoint.ToString().PadLeft(accuracy, '0'));
             this.Scaler = -accuracy;
             this.Unit = unit;
             this.AdditionalScaler = additionalScaler;
