@@ -4,9 +4,14 @@ using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Headless.XUnit;
 using Avalonia.Platform.Storage;
 using System.Reflection;
+using CommunityToolkit.Mvvm.Messaging;
 using Dlms.Client.DlmsObjectModels;
 using Dlms.InteractionLevel.DriverSystem.Services.Models.Indication;
 using MeterSimulator;
+using PrinoFen.Assets;
+using PrinoFen.Helpers;
+using PrinoFen.Managers;
+using PrinoFen.Managers.Services.Configuration.Archive;
 using PrinoFen.ViewModels;
 using PrinoFen.ViewModels.Archives;
 using PrinoFen.ViewModels.Configuration.Archive;
@@ -209,6 +214,17 @@ public class ConfigurationDataIndicationJobTests
             billing.Read();
             await Until(() => billing.IsDate);
             Assert.Equal(15, billing.SelectedDateValue);
+
+            // An interval that is not in the list (4 minutes) leaves the shown one as it was.
+            Assert.True(await new BaseArchivePeriodService(SpodesObject.LoadProfilePeriod).WritePeriod(240, MeterManager.Instance));
+            var finished = 0;
+            var recipient = new object();
+            StrongReferenceMessenger.Default.Register<StatusMessage>(recipient, (_, msg) => finished += msg.Message == StringResources.ReadFinish ? 1 : 0);
+            first.Read();
+            await Until(() => finished == 1);
+            StrongReferenceMessenger.Default.UnregisterAll(recipient);
+            await Task.Delay(100);
+            Assert.Equal(900u, first.SelectedPeriod.Value);
         }
         finally
         {

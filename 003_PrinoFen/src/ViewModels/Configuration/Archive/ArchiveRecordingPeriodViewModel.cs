@@ -52,8 +52,8 @@ namespace PrinoFen.ViewModels.Configuration.Archive
             var periodFromDevice = await _service.UpdatePeriod(device);
             if (periodFromDevice == null)
                 return;
-            // First throws if the meter reports a value that is not in the list, for example 240.
-            SelectedPeriod = Periods.First(period => period.Value == periodFromDevice);
+            // A value that is not in the list, for example 240, leaves the selection as it was.
+            SelectedPeriod = Periods.FirstOrDefault(period => period.Value == periodFromDevice) ?? SelectedPeriod;
         }
 
         public uint GetModel()
