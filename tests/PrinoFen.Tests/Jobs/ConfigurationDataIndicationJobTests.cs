@@ -6,6 +6,8 @@ using Avalonia.Platform.Storage;
 using System.Reflection;
 using CommunityToolkit.Mvvm.Messaging;
 using Dlms.Client.DlmsObjectModels;
+using Dlms.DriverSystem;
+using Dlms.InteractionLevel.DriverSystem.Services.Models.ImpulseOutput;
 using Dlms.InteractionLevel.DriverSystem.Services.Models.Indication;
 using MeterSimulator;
 using PrinoFen.Assets;
@@ -138,6 +140,14 @@ public class ConfigurationDataIndicationJobTests
             }
             page.Read();
             await Until(() => modes[3].IsSelected && !modes[0].IsSelected);
+
+            // A device state that matches no mode clears the choice; Write then reports a failure.
+            page.Init(new ImpulseOutputModel { ImpulseOutputState = 0 });
+            Assert.False(await page.Write());
+            // A driver whose mode list is empty leaves the page without modes.
+            var empty = new ImpulseViewModel();
+            empty.SetDriver(new RenrilioDriver { Id = "NoPulse", UIModels = new UIModels { ImpulseModes = new() } });
+            Assert.Empty(empty.Modes);
         }
         finally
         {

@@ -80,7 +80,8 @@ public partial class ImpulseViewModel : BaseWriteGroupOperationSettingsViewModel
     public async Task<bool> Write()
     {
         MeterManager meterManager = MeterManager.Instance;
-        if (meterManager is null)
+        // Without a selected mode (a device state that matches none) there is nothing to write.
+        if (meterManager is null || !Modes.Any(mode => mode.IsSelected))
         {
             return false;
         }
@@ -114,7 +115,8 @@ public partial class ImpulseViewModel : BaseWriteGroupOperationSettingsViewModel
             Modes.Add(new ImpulseMode(Driver?.UIModels?.GetDescription(mode), i, false));
         }
 
-        // The first driver entry stays the default selection until a device read replaces it.
-        Modes.First().IsSelected = true;
+        // The first driver entry stays the default selection until a device read replaces it. An
+        // empty list has none.
+        Modes.FirstOrDefault()?.IsSelected = true;
     }
 }
